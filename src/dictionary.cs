@@ -1,0 +1,136 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class dictionary : MonoBehaviour
+{
+    public TextAsset ta_qdtsDB_EN;
+    public TextAsset ta_qdtsDB_FR;
+    public TextAsset ta_qdtsDB_ES;
+    public TextAsset ta_qdtsDB_DE;
+    public TextAsset ta_qdtsDB_HU;
+    public TextAsset ta_qdtsDB_RU;
+
+    static UnityScript.Lang.Array s_qdts = new UnityScript.Lang.Array();
+
+
+    // Methods
+
+    public void Start()
+    {
+        DontDestroyOnLoad(this);
+    }
+
+    public void Init(object as_language)
+    {
+        object language = as_language;
+        if (RuntimeServices.EqualityOperator(language, "english"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_EN.text.Split(new char[] { '\n' }));
+        }
+        else if (RuntimeServices.EqualityOperator(language, "french"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_FR.text.Split(new char[] { '\n' }));
+        }
+        else if (RuntimeServices.EqualityOperator(language, "spanish"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_ES.text.Split(new char[] { '\n' }));
+        }
+        else if (RuntimeServices.EqualityOperator(language, "german"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_DE.text.Split(new char[] { '\n' }));
+        }
+        else if (RuntimeServices.EqualityOperator(language, "magyar"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_HU.text.Split(new char[] { '\n' }));
+        }
+        else if (RuntimeServices.EqualityOperator(language, "russian"))
+        {
+            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_RU.text.Split(new char[] { '\n' }));
+        }
+    }
+
+    public static string GetWord(string as_label, string as_language, int ai_columnIdx)
+    {
+        string textValue = null;
+        string[] strArray = null;
+        bool flag = true;
+        int index = 0;
+        textValue = RuntimeServices.op_Addition(as_label, " ERROR");
+        while (flag && (index < s_qdts.length))
+        {
+            strArray = ((string[]) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(s_qdts[index], "Split", new object[] { '@' }, typeof(MonoBehaviour)), typeof(string[])));
+            if ((strArray.Length > 1) && (strArray[0] == as_label) && (strArray[1] == as_language))
+            {
+                flag = false;
+                textValue = strArray[RuntimeServices.NormalizeArrayIndex(strArray, ai_columnIdx)];
+                textValue = textValue.Replace(@"\n", "\n");
+            }
+            index = checked(index + 1);
+        }
+        return textValue;
+    }
+
+    public static void Reload()
+    {
+        string path = null;
+        if (Application.isEditor)
+        {
+            string language = profile.language;
+            if (language == "english")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_EN.txt");
+            }
+            else if (language == "french")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
+            }
+            else if (language == "espanol")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
+            }
+            else if (language == "german")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_DE.txt");
+            }
+            else if (language == "russian")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_RU.txt");
+            }
+            else if (language == "magyar")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_HU.txt");
+            }
+        }
+        else
+        {
+            string language = profile.language;
+            if (language == "english")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_EN.txt");
+            }
+            else if (language == "french")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
+            }
+            else if (language == "espanol")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
+            }
+            else if (language == "german")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_DE.txt");
+            }
+            else if (language == "russian")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_RU.txt");
+            }
+            else if (language == "magyar")
+            {
+                path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_HU.txt");
+            }
+        }
+        s_qdts = (UnityScript.Lang.Array) (System.Array) System.IO.File.ReadAllLines(path);
+    }
+}

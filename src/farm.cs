@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+
+[System.Serializable]
+public class farm : MonoBehaviour
+{
+    // Fields
+
+    GameObject prof;
+    profile properties;
+    GameObject go_grass;
+    string s_season;
+
+    public GameObject go_clover;
+    public GameObject go_rainbow;
+
+
+    // Methods
+
+    public void Update()
+    {
+        if (s_season != profile.s_season)
+        {
+            s_season = profile.s_season;
+            string str = s_season;
+            if (str == "Spring")
+            {
+                go_grass.SendMessage("SetFade", 100000);
+                go_grass.SendMessage("SetRun", true);
+                go_grass.SendMessage("StartColorLerp", false);
+                go_grass.SendMessage("SetColorLerp", 0f);
+                go_grass.SendMessage("FadeOut", false);
+            }
+            else if (str == "Summer")
+            {
+            }
+            else if (str == "Fall")
+            {
+                go_grass.SendMessage("StartColorLerp", true);
+            }
+            else if (str == "Winter")
+            {
+                go_grass.SendMessage("FadeOut", true);
+            }
+        }
+    }
+
+    public void DrawBonus(string as_bonus)
+    {
+        GameObject go_locators = null;
+        UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+        GameObject go_bonus = null;
+        int num = 0;
+        int index = 0;
+        if (as_bonus == "Rainbow")
+        {
+            go_locators = GameObject.Find("Locators");
+            object child;
+            System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go_locators.transform);
+            while (enumerator.MoveNext())
+            {
+                child = enumerator.Current;
+                if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(child, "name"), "rainbow"))
+                {
+                    array.Add(child);
+                }
+            }
+            num = array.length;
+            index = UnityEngine.Random.Range(0, num);
+            go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_rainbow));
+            go_bonus.name = "Rainbow";
+            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
+            go_bonus.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+            go_bonus.transform.localRotation = Quaternion.identity;
+        }
+        if (as_bonus == "Clover")
+        {
+            go_locators = GameObject.Find("Locators");
+            object child;
+            System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go_locators.transform);
+            while (enumerator2.MoveNext())
+            {
+                child = enumerator2.Current;
+                if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(RuntimeServices.GetProperty(child, "gameObject"), "name"), "clover"))
+                {
+                    array.Add(child);
+                }
+            }
+            num = array.length;
+            index = UnityEngine.Random.Range(0, num);
+            go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_clover));
+            go_bonus.name = "Clover";
+            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
+            go_bonus.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+            go_bonus.transform.localRotation = Quaternion.identity;
+        }
+    }
+
+    public void ShowStone(int ai_idx)
+    {
+        GameObject go_locator = null;
+        GameObject go_stone = null;
+        string[] strArray = new string[] { "stable", "gate", "corral", "granary", "blacksmith" };
+        go_stone = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Buildings/Stone")));
+        go_locator = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BuildingLocator/", strArray[RuntimeServices.NormalizeArrayIndex(strArray, ai_idx)]), "Stone"));
+        go_stone.transform.parent = go_locator.transform;
+        go_stone.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+        Quaternion rotation = go_stone.transform.localRotation;
+        rotation.eulerAngles = new Vector3(((float) 0), ((float) UnityEngine.Random.Range(0, 180)), ((float) 0));
+        go_stone.transform.localRotation = rotation;
+    }
+}
