@@ -28,6 +28,12 @@ public class cameraQuality : MonoBehaviour
         }
     }
 
+    public void SetSepia(bool ab_sepia)
+    {
+        SepiaToneEffect sc_sepia = (SepiaToneEffect)GetComponent(typeof(SepiaToneEffect));
+        if (sc_sepia != null) sc_sepia.enabled = ab_sepia;
+    }
+
     public void Main()
     {
     }

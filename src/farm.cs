@@ -26,6 +26,7 @@ public class farm : MonoBehaviour
         if (s_season != profile.s_season)
         {
             s_season = profile.s_season;
+            if (go_grass == null) go_grass = GameObject.Find("Grass");
             string str = s_season;
             if (str == "Spring")
             {

@@ -18,10 +18,10 @@ public class horseFade : MonoBehaviour {
 		if(b_fade){
 			GUI.depth = -9;
 			if(b_fadeIn)
-				f_alpha = guiGlobal.Fade(StartStatus.Start, EndStatus.End, f_alpha, Speed.Normal);
+				f_alpha = guiGlobal.Fade(1, 1, f_alpha, 1);
 			
 			if(b_fadeOut)
-				f_alpha = guiGlobal.Fade(StartStatus.End, EndStatus.Start, f_alpha, Speed.Normal);
+				f_alpha = guiGlobal.Fade(-1, 0, f_alpha, 1);
 			
 			Color color = GUI.color;
 			color.a = f_alpha;

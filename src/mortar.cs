@@ -62,7 +62,7 @@ public virtual void Start()
 	while (enumerator.MoveNext())
 	{
 		object o = enumerator.Current;
-		RuntimeServices.SetProperty(o, (object)"layer", (object)1);
+		RuntimeServices.SetProperty(o, "layer", (object)1);
 		UnityRuntimeServices.Update(enumerator, o);
 	}
 }

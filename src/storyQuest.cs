@@ -1,0 +1,29 @@
+using UnityEngine;
+using Array = UnityScript.Lang.Array;
+
+public partial class story
+{
+    // The quests open to the current horse: those of its level, and a superhorse's own quest,
+    // in the six-entry layout of LoadDerby.
+    public string[] LoadQuest()
+    {
+        string[] s_horseProperties = profile.horsesProperties[properties.boxIdx].Split(',');
+        string s_level = s_horseProperties[11];
+        string s_superHorseType = s_horseProperties[1];
+        Array a_content = new Array();
+        for (int i = 0; i < profile.itemProperties.Length; i++)
+        {
+            string[] s_quest = profile.itemProperties[i].Split(',');
+            if (s_quest[0] == "Quest" && s_quest[11] == s_level && (s_quest[1] == string.Empty || s_quest[1] == s_superHorseType))
+            {
+                a_content.Push(s_quest[2]);
+                a_content.Push(s_quest[6]);
+                a_content.Push(dictionary.GetWord(s_quest[2], profile.language, 2));
+                a_content.Push(dictionary.GetWord(s_quest[2], profile.language, 3));
+                a_content.Push(s_quest[13]);
+                a_content.Push(s_quest[11]);
+            }
+        }
+        return (string[])a_content.ToBuiltin(typeof(string));
+    }
+}
