@@ -5,13 +5,21 @@ public static class Levels
 {
     public static void Register()
     {
-        EngineHost.RegisterLevel("Opening", () => { });
-        EngineHost.RegisterLevel("Farm", () => { });
-        EngineHost.RegisterLevel("Stable", () => { });
-        EngineHost.RegisterLevel("Granary", () => { });
-        EngineHost.RegisterLevel("Blacksmith", () => { });
-        EngineHost.RegisterLevel("Corral", () => { });
-        EngineHost.RegisterLevel("Gate", () => { });
-        EngineHost.RegisterLevel("Training", () => { });
+        EngineHost.RegisterLevel("Opening", OpeningScene.Build);
+        EngineHost.RegisterLevel("Farm", FarmScene.Build);
+        EngineHost.RegisterLevel("Stable", StableScene.Build);
+        EngineHost.RegisterLevel("Granary", GranaryScene.Build);
+        EngineHost.RegisterLevel("Blacksmith", BlacksmithScene.Build);
+        EngineHost.RegisterLevel("Corral", CorralScene.Build);
+        EngineHost.RegisterLevel("Gate", GateScene.Build);
+        EngineHost.RegisterLevel("Training", TrainingScene.Build);
+        Common.RegisterPrefabs();
+        FarmScene.RegisterPrefabs();
+        StableScene.RegisterPrefabs();
+        GranaryScene.RegisterPrefabs();
+        BlacksmithScene.RegisterPrefabs();
+        CorralScene.RegisterPrefabs();
+        GateScene.RegisterPrefabs();
+        TrainingScene.RegisterPrefabs();
     }
 }

@@ -1,0 +1,13 @@
+// The Granary level: the objects its scripts find, with the fields a scene would set.
+using UnityEngine;
+
+public static class GranaryScene
+{
+    public static void Build()
+    {
+    }
+
+    public static void RegisterPrefabs()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+// The Stable level: the objects its scripts find, with the fields a scene would set.
+using UnityEngine;
+
+public static class StableScene
+{
+    public static void Build()
+    {
+    }
+
+    public static void RegisterPrefabs()
+    {
+    }
+}

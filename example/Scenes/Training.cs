@@ -1,0 +1,13 @@
+// The Training level: the objects its scripts find, with the fields a scene would set.
+using UnityEngine;
+
+public static class TrainingScene
+{
+    public static void Build()
+    {
+    }
+
+    public static void RegisterPrefabs()
+    {
+    }
+}
