@@ -113,7 +113,7 @@ namespace UnityEngine
             GuiSystem.PendingClick = Input.guiClick;
             GuiSystem.PendingText = Input.typed;
             GuiSystem.BeginFrame();
-            try { foreach (var c in comps.ToArray()) if (c is MonoBehaviour b && b.started && Live(b)) Call(b, "OnGUI"); }
+            try { foreach (var c in comps.ToArray()) if (c is MonoBehaviour b && b.started && Live(b) && Method(b.GetType(), "OnGUI", false) != null) { GuiSystem.BeginOnGUI(b); Call(b, "OnGUI"); } }
             finally { GuiSystem.EndFrame(); }
             EndOfFrame();
             Input.EndFrame();
@@ -127,7 +127,8 @@ namespace UnityEngine
         static void Each(string name)
         {
             Starts();
-            foreach (var c in comps.ToArray()) if (c is MonoBehaviour b && b.started && Live(b)) Call(b, name);
+            // As Unity: a behaviour enabled during this pass is updated from the next frame on.
+            foreach (var b in comps.OfType<MonoBehaviour>().Where(b => b.started && Live(b)).ToArray()) if (Live(b)) Call(b, name);
         }
         static void RunInvokes(MonoBehaviour b)
         {

@@ -24,7 +24,8 @@ namespace UnityEngine
         internal static List<GuiRecord> Current = new List<GuiRecord>();
         internal static Vector2? PendingClick;   // set by the frame loop for one frame
         internal static string PendingText;      // typed into the last clicked text field this frame
-        internal static Vector2 Mouse = new Vector2(-10000, -10000); // where the mouse rests (the last click)
+        // Where the mouse rests, in GUI coordinates: Input's mouse (the last click).
+        internal static Vector2 Mouse => PendingClick ?? new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
         static string target, focus;             // key of the control this frame's click goes to; focused text field
         static bool clickUsed, textUsed, live;
@@ -42,10 +43,11 @@ namespace UnityEngine
             clickUsed = textUsed = live = Event.current.used = false;
             target = null;
             behaviour = null;
+            looseDepth = 0;
+            if (LastFrame.Count == 0) focus = null; // after EngineHost.Reset
             ResetState();
             if (PendingClick is Vector2 p)
             {
-                Mouse = p;
                 GuiRecord best = null;
                 foreach (var r in LastFrame) // topmost: lowest depth, then the last drawn
                     if (r.Active && r.Enabled && r.Rect.Contains(p) && (best == null || r.Depth <= best.Depth)) best = r;
@@ -148,7 +150,7 @@ namespace UnityEngine
         // The click's position along the control (0..1), horizontally or vertically.
         internal static float Along(Rect abs, bool vertical)
         {
-            Vector2 p = PendingClick ?? Mouse;
+            Vector2 p = Mouse;
             return vertical ? Mathf.Clamp01((p.y - abs.y) / abs.height) : Mathf.Clamp01((p.x - abs.x) / abs.width);
         }
 
