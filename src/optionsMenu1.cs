@@ -1,6 +1,6 @@
 /*
  * Lets the player pick a quality level and a brightness, applying brightness live and quality only
- * on confirm. Start records the current quality level and brightness, and turns the level name
+ * on confirm. OnEnable (each visit) records the current quality level and brightness, and turns the level name
  * into a slider index from 0 to 5. The brightness slider writes straight into
  * profile.f_brightness, and OnGUI pushes that value into the ambient light whenever the GUI
  * reports a change. OK maps the index back to a QualityLevel and Cancel restores both saved
@@ -30,7 +30,7 @@ public class optionsMenu1 : MonoBehaviour
 		b_menuEnabled = false;
 	}
 	
-	public void Start()
+	public void OnEnable()
 	{
 		// Kept so Cancel can put the level back.
 		this.e_qualitySave = QualitySettings.currentLevel;

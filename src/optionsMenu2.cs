@@ -1,6 +1,6 @@
 /*
  * Lets the player set music and effects volume with two sliders that write directly into profile's
- * shared volume values. Start records the screen size used for centring and the volumes as they
+ * shared volume values. OnEnable (each visit) records the screen size used for centring and the volumes as they
  * were on entry. While the screen is open, any GUI change pushes the effects volume onto every
  * object tagged SoundFX; the music value is only stored here. OK keeps the new values and Cancel
  * restores the saved ones, each after playing the button click and waiting for it, then sends
@@ -31,9 +31,9 @@ public class optionsMenu2 : MonoBehaviour
 		b_menuEnabled = false;
 	}
 	
-	public void Start()
+	public void OnEnable()
 	{
-		// The window and group are laid out from this size, captured once, not from Screen on each
+		// The window and group are laid out from this size, captured on entry, not from Screen on each
 		// call.
 		this.i_width = Screen.width;
 		this.i_height = Screen.height;

@@ -27,7 +27,8 @@ public class optionsMenu3 : MonoBehaviour {
 	public Texture t_headerHiRes;     // * For the optionsSettings header image
 	public Texture t_headerIconHiRes;     // * For the optionsSettings header icon
 
-	public void Start () {
+	public void OnEnable () {
+		b_autoSaveOn = b_autoSaveOff = b_tutorialOn = b_tutorialOff = false;
 
 		i_width = Screen.width;
 		i_height = Screen.height;

@@ -23,7 +23,8 @@ public class optionsMenu4 : MonoBehaviour {
 	public Texture t_headerHiRes;     // * For the optionsSettings header image
 	public Texture t_headerIconHiRes;     // * For the optionsSettings header icon
 
-	public void Start () {
+	public void OnEnable () {
+		b_facebookOn = b_facebookOff = false;
 
 		i_width = Screen.width;
 		i_height = Screen.height;

@@ -50,7 +50,7 @@ public class showInfo : MonoBehaviour
 	public void Start (){
 		DontDestroyOnLoad (this);
 		prof = GameObject.Find("profile");
-		properties = (profile) prof.GetComponent (typeof(profile));
+		if (prof != null) properties = (profile) prof.GetComponent (typeof(profile)); // "profile" is inactive until a language is chosen
 	}
 	
 
@@ -181,7 +181,7 @@ public class showInfo : MonoBehaviour
 						{
 							s_funNames += ", " + s_temp[temp_3];
 						}
-						prof.SendMessage("ShowCompletedQuestGift", s_funNames);
+						GameObject.Find("profile").SendMessage("ShowCompletedQuestGift", s_funNames);
 						s_temp[2] = string.Empty;
 					}
 					break;
