@@ -354,7 +354,7 @@ public class horse : MonoBehaviour
 	public void HorseTouch(string as_collider)
 	{
 		var s_collider = as_collider;
-		string s_name = null;
+		string s_name = s_collider.EndsWith(properties.o_currentItem.s_collider) ? null : s_collider; // the wrong spot for the tool in hand
 		
 		if (properties.o_currentIcon.typeName != string.Empty) HorseIconTouch(s_collider);
 		

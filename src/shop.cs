@@ -453,10 +453,11 @@ public class shop : MonoBehaviour {
     public bool BuyItem(Item ao_item) {
         bool isAdded = false;
         if ((ao_item.type == "Colt")) {
+            string s_colt = ao_item.typeName; // BuyHorse renames the item after the new horse
             isAdded = this.BuyHorse(ao_item);
             if (isAdded) {
                 profile.ModifyMoney((ao_item.gold * -1));
-                this.properties.RemoveInventoryItem(ao_item.typeName);
+                this.properties.RemoveInventoryItem(s_colt);
                 this.sc_horseSelect.GetActualHorse();
                 this.o_shownItems.RemoveAt(this.i_itemIdx);
                 this.SetShop(false);
@@ -477,7 +478,7 @@ public class shop : MonoBehaviour {
                     if (((ao_item.typeName != "Drug01") 
                                 && !ao_item.typeName.StartsWith("Mood"))) {
                         this.properties.RemoveInventoryItem(ao_item.typeName);
-                        this.o_shownItems.RemoveAt(this.i_itemIdx);
+                        this.ItemRefresh(this.s_itemType); // a drug is bought at the feeder, whose list is shown by then
                     }
                 }
                 else {
