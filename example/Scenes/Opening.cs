@@ -17,7 +17,9 @@ public static class OpeningScene
         Add<musicCenter>(music);
         Add<levelLoader>(Obj("LevelLoader"), l => { l.t_texture = T("Black"); l.t_loading = T("Loading"); l.t_watermark = T("Watermark"); });
         Add<tutorial>(Obj("Tutorial"), t => t.skin = Skin);
-        Add<showInfo>(Obj("ShowInfo"), s => s.skin = Skin);
+        GameObject info = Obj("ShowInfo");
+        Add<AudioSource>(info, a => a.clip = (AudioClip)Resources.Load("Sound/Money_1"));
+        Add<showInfo>(info, s => s.skin = Skin);
         Add<mouseCursor>(Obj("MouseCursor"), m => m.skin = Skin);
         MainCamera();
         RegisterPrefabs(); // the music centre's tracks (Levels.cs registers no opening prefabs)
