@@ -273,7 +273,7 @@ public partial class story : MonoBehaviour
             }
             else
             {
-                ShowWindow("SelectQuest");
+                ShowWindow(profile.currentBuilding == "Corral" ? "SelectTraining" : "SelectQuest");
             }
         }
     }
@@ -298,7 +298,7 @@ public partial class story : MonoBehaviour
             }
             else
             {
-                ShowWindow("SelectQuest");
+                ShowWindow(profile.currentBuilding == "Corral" ? "SelectTraining" : "SelectQuest");
             }
         }
     }
@@ -784,9 +784,9 @@ public partial class story : MonoBehaviour
         if (SearchCompetitorBetween(i_horseID, f_summary, f_summaryNew))
         {
             if (f_stat < 0)
-                s_derbyEvents.Add("E" + s_eventText + "Forward,0," + s_secondHorseName);
+                s_derbyEvents.Add("E" + s_eventText + "Forward," + i_horseID + "," + s_secondHorseName);
             if (f_stat > 0)
-                s_derbyEvents.Add("E" + s_eventText + "Backward,0," + s_secondHorseName);
+                s_derbyEvents.Add("E" + s_eventText + "Backward," + i_horseID + "," + s_secondHorseName);
         }
     }
 
