@@ -96,6 +96,7 @@ public class mixing : MonoBehaviour
 	public IEnumerator  StartArrows ( int ai_combinationLevel  ){
 		
 		f_result = 0;
+		b_successMixing = false; b_counterWait = true; t_seal = null;
 		int i_rnd = 0;
 		int i_lastRnd = 0;
 		i_combinationLevel = ai_combinationLevel;

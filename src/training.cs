@@ -617,6 +617,7 @@ public class training : MonoBehaviour {
 			profile.horsesProperties[properties.boxIdx] = s_horseProperties.join(",");
 			profile.b_ready					= true;
 			go_levelLoader.SendMessage("LoadLevelName", "Corral");
+			CancelInvoke();
 			s_anims.Clear();
 			s_anims.Add("Idle2,0,0.5");
 			PlayNextAnim();

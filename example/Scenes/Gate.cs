@@ -18,8 +18,8 @@ public static class GateScene
             s.t_place5Icon = T("Place5"); s.t_place6Icon = T("Place6"); s.t_place7Icon = T("Place7"); s.t_place8Icon = T("Place8");
             s.t_place9Icon = T("Place9"); s.t_place10Icon = T("Place10");
         });
-        Add<GateSign>(Obj("Derby"));
-        Add<GateSign>(Obj("Quest"), q => q.b_quest = true);
+        Add<storySign>(Obj("Derby"), d => d.s_type = "SelectDerby");
+        Add<storySign>(Obj("Quest"), q => q.s_type = "SelectQuest");
         HorseSelect();
         FarmScene.TravelMenu();
     }
@@ -29,16 +29,3 @@ public static class GateScene
     }
 }
 
-// The derby and the quest signs: a click opens the story's choice of derbies or of quests.
-public class GateSign : MonoBehaviour
-{
-    public bool b_quest;
-
-    public void OnMouseDown()
-    {
-        story s = (story)GameObject.Find("Story").GetComponent(typeof(story));
-        s.b_questDerby = b_quest;
-        s.Refresh2(1);
-        s.ShowWindow(b_quest ? "SelectQuest" : "SelectDerby");
-    }
-}
