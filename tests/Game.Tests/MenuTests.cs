@@ -14,11 +14,10 @@ public class MenuTests
 
     static GuiRecord Control(string caption, int n = 1) => EngineHost.DisplayList.Where(r => r.Caption == caption).ElementAt(n - 1);
 
-    // The Farm after a new game, its tutorial closed, with the in-game menu every level holds.
+    // The Farm after a new game, its tutorial closed.
     static void InGame()
     {
         Play.Start(NewGameInSlot1);
-        if (GameObject.Find("EscapeMenu") == null) OpeningScene.InGameMenu();
         Play.Then("click OK", "wait 1");
     }
 
