@@ -53,7 +53,9 @@ public class breeding : MonoBehaviour
 						new Rect(240, 40, 190, 63),//1
 						new Rect(67, 181, 190, 63),//2
 						new Rect(390, 104, 190, 63),//3
-						new Rect(55, 265, 190, 63)};//4
+						new Rect(55, 265, 190, 63),//4
+						new Rect(0, 0, 170, 50), new Rect(430, 0, 170, 50), new Rect(0, 50, 170, 50),// 5-10: up to eleven other horses
+						new Rect(430, 50, 170, 50), new Rect(257, 167, 170, 50), new Rect(422, 267, 170, 50)};
 		
 		s_breedTooltip = dictionary.GetWord("T_Love", profile.language, 2);	
 		s_noBreedTooltip = dictionary.GetWord("T_Loved", profile.language, 2);	
@@ -165,7 +167,6 @@ public class breeding : MonoBehaviour
 				if(GUI.Button(r_positions[i_positionIdx], str, "buttonName") && !profile.b_demo)
 				{
 					BreedHorses(properties.boxIdx, li_i);
-					properties.horseNumber += 1;// just here to avoid color off problem
 					
 					profile.b_ready = true;
 					b_otherHorses = false;
@@ -220,7 +221,10 @@ public class breeding : MonoBehaviour
 		string ls_string;
 		
 		if(properties.i_boxNumber > properties.horseNumber)
+		{
 			properties.HorseBreeding(ai_horse1, ai_horse2);
+			properties.horseNumber += 1;// just here to avoid color off problem
+		}
 		else
 		{
 			ls_string = dictionary.GetWord("M_Attention", profile.language, 2) + ";" + dictionary.GetWord("M_BreedTutorial2", profile.language, 3);

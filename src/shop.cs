@@ -481,7 +481,7 @@ public class shop : MonoBehaviour {
                         this.ItemRefresh(this.s_itemType); // a drug is bought at the feeder, whose list is shown by then
                     }
                 }
-                else {
+                else if ((this.go_manufacturer != null)) { // the Stable's medicine has no manufacturer
                     this.go_manufacturer.SendMessage("Init");
                 }
                 if (ao_item.typeName.StartsWith("Drug")) {

@@ -44,7 +44,6 @@ public class stethoscope : MonoBehaviour
 		// Field 8 names an item whose level and illness are looked up, and an empty field 8 is
 		// treated as a healthy horse. The ill branch also needs field 9 to be -1.
 		s_horseProperties = profile.horsesProperties[ properties.boxIdx ].Split(new char[]{","[0]});
-		i_level = int.Parse( properties.GetItemProperty((string) s_horseProperties[8], "level") );
 		mouseCursor.SetCursor("DefaultCursor_icon");
 		if ((string) s_horseProperties[8] == string.Empty)
 		{
@@ -54,6 +53,7 @@ public class stethoscope : MonoBehaviour
 		if ((string) s_horseProperties[8] != string.Empty && (string) s_horseProperties[9] == "-1")
 		{
 			AudioSource.PlayClipAtPoint(ac_ill, new Vector3(0, 0, 0));
+			i_level = int.Parse( properties.GetItemProperty((string) s_horseProperties[8], "level") );
 			// A diagnosis needs the item's level to be no higher than the granary level. The offer
 			// needs strictly more money than the price, so money equal to the price gets the
 			// not-enough-money warning.
@@ -67,6 +67,7 @@ public class stethoscope : MonoBehaviour
 					s_text = dictionary.GetWord("M_IllHorseAnalyzed1", profile.language, 3) + " " + s_goldPart;
 					s_text += " " + dictionary.GetWord("M_IllHorseAnalyzed2", profile.language, 3);
 					s_text += "\n" + dictionary.GetWord("M_IllHorseAnalyzed3", profile.language, 3);
+					s_text = dictionary.GetWord("M_" + (string) s_horseProperties[8], profile.language, 3) + "\n" + s_text; // names the illness
 					go_tutorial.SendMessage("InitYesNo", s_text);
 					go_tutorial.SendMessage("RegisterCaller", gameObject);
 				}
