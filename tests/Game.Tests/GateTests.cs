@@ -140,4 +140,16 @@ public class GateTests
         Play.Then("mouse Quest", "wait 1", "click Next", "wait 1");
         Assert.True(Play.Shows(Word("Quest06")) && !Play.Shows(Word("Quest07")));
     }
+
+    [Fact]
+    public void AQuestThatTakesTheHorseForGoodIsAutoSavedFirst()
+    {
+        AtGate((11, "5"), (13, "8000000"));
+        PlayerPrefs.DeleteKey("date1");
+        Play.Then("mouse Quest", "wait 1");
+        Assert.True(Play.Shows(Word("Quest06")));
+        Play.Then("click OK");
+        Assert.NotEqual(string.Empty, PlayerPrefs.GetString("date1"));
+        Assert.Contains(Word("M_AutoSave"), Watch(4));
+    }
 }
