@@ -70,7 +70,9 @@ public class MenuTests
     public void LoadMenuListsTheSlotsAndLoadsOnlyAFilledOne()
     {
         Play.Start(NewGameInSlot1);
+        (int, string) saved = (profile.money, profile.horsesProperties[1].Split(',')[2] + profile.horsesProperties[1].Split(',')[7]);
         Program.Start();
+        (profile.money, profile.horsesProperties[1]) = (0, string.Empty); // the next run starts with nothing
         Play.Then("click english", "wait 1", "click Load Game", "wait 0.1");
         Assert.Equal(4, EngineHost.DisplayList.Count(r => r.Caption == "Empty" && !r.Enabled));
         Assert.True(Play.Shows("00:00") && Play.Shows("Boy"));
@@ -78,6 +80,7 @@ public class MenuTests
         Assert.Equal(0, EngineHost.LevelIndex);
         Play.Then("click 00:00", "wait 8");
         Assert.Equal(1, EngineHost.LevelIndex);
+        Assert.Equal(saved, (profile.money, profile.horsesProperties[1].Split(',')[2] + profile.horsesProperties[1].Split(',')[7]));
     }
 
     [Fact]
