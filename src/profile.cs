@@ -69,6 +69,7 @@ public class profile : MonoBehaviour
 		"speed", "stamina", "dexterity", "reflex", "constitution", "temperamentum", "intelligence", "moodRegeneration", "tempData",
 		"icon", "material"};
 	static readonly string[]	s_seasons				= {"Spring", "Summer", "Fall", "Winter"};
+	static readonly string[]	s_buildings				= {"Stable", "Gate", "Well", "Blacksmith", "Corral", "Granary"};
 
 	private List<string>		s_completedQuests		= new List<string>();
 	private float				f_tick					= 0;
@@ -183,7 +184,7 @@ public class profile : MonoBehaviour
 		PlayerPrefs.SetInt("money" + n, money);
 		PlayerPrefs.SetString("levels" + n, string.Join(",", new int[] {stableLevel, gateLevel, wellLevel, blacksmithLevel,
 			corralLevel, granaryLevel, i_boxNumber, horseNumber, boxIdx}));
-		PlayerPrefs.SetString("state" + n, currentBuilding + ";" + s_weather + ";" + b_clover);
+		PlayerPrefs.SetString("state" + n, s_weather + ";" + b_clover);
 		PlayerPrefs.SetString("horsesProperties" + n, string.Join("|", horsesProperties).Replace(s_emptyBox, string.Empty));
 		PlayerPrefs.SetString("s_itemInventory" + n, string.Join("|", s_itemInventory));
 		PlayerPrefs.SetString("s_goodMixtures" + n, s_goodMixtures.join("|"));
@@ -207,9 +208,9 @@ public class profile : MonoBehaviour
 		stableLevel = Int(s_levels[0]); gateLevel = Int(s_levels[1]); wellLevel = Int(s_levels[2]);
 		blacksmithLevel = Int(s_levels[3]); corralLevel = Int(s_levels[4]); granaryLevel = Int(s_levels[5]);
 		i_boxNumber = Int(s_levels[6]); horseNumber = Int(s_levels[7]); boxIdx = Mathf.Max(1, Int(s_levels[8]));
-		string[] s_state = (PlayerPrefs.GetString("state" + n) + ";;").Split(';');
-		s_weather = s_state[1] == string.Empty ? "Sunny" : s_state[1];
-		b_clover = s_state[2] == "True";
+		string[] s_state = (PlayerPrefs.GetString("state" + n) + ";").Split(';');
+		s_weather = s_state[0] == string.Empty ? "Sunny" : s_state[0];
+		b_clover = s_state[1] == "True";
 		i_nextWeather = i_weatherTime;
 		horsesProperties = PlayerPrefs.GetString("horsesProperties" + n).Split('|');
 		if (horsesProperties.Length != 13) horsesProperties = EmptyBoxes();
@@ -221,7 +222,26 @@ public class profile : MonoBehaviour
 		s_currentItemName = string.Empty;
 		g_horse = null;
 		b_newGame = false;
-		LoadLevel(s_state[0] == string.Empty || s_state[0].StartsWith("Training") ? "Farm" : s_state[0]);
+		LoadLevel("Farm");
+	}
+
+	// The Farm's scene holds each building at level 1: put it at the profile's level, as building.Upgrade does.
+	public void OnLevelWasLoaded(int ai_level)
+	{
+		if (ai_level != 1) return;
+		int[] i_levels = {stableLevel, gateLevel, wellLevel, blacksmithLevel, corralLevel, granaryLevel};
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject go_holder = GameObject.Find(s_buildings[i].ToLower());
+			Transform t_old = go_holder == null ? null : go_holder.transform.Find(s_buildings[i] + "1");
+			if (t_old == null || i_levels[i] < 2) continue;
+			Destroy(t_old.gameObject);
+			GameObject go_new = (GameObject)Instantiate(Resources.Load("Buildings/" + s_buildings[i] + i_levels[i]));
+			go_new.name = s_buildings[i] + i_levels[i];
+			go_new.transform.parent = go_holder.transform;
+			go_new.transform.localPosition = new Vector3(0, 0, 0);
+			go_new.transform.localRotation = Quaternion.identity;
+		}
 	}
 
 	//--- time
@@ -248,7 +268,7 @@ public class profile : MonoBehaviour
 	{
 		string[] h = horsesProperties[ai_box].Split(',');
 		if (!IsHorse(h)) return;
-		bool b_grownUp = false, b_gone = false;
+		bool b_grownUp = false, b_back = false, b_gone = false;
 		int i_counter = Int(h[6]);
 		if (i_counter <= 0 && (h[8] == string.Empty || Int(h[9]) <= 0)) return;
 		if (i_counter > 0)
@@ -257,6 +277,7 @@ public class profile : MonoBehaviour
 			if (i_counter == 0)
 			{
 				b_grownUp = h[0] == "Colt";
+				b_back = !b_grownUp && h[4] != "Stable";
 				b_gone = CounterEnd(h);
 			}
 		}
@@ -275,6 +296,8 @@ public class profile : MonoBehaviour
 		GameObject go_horseSelect = GameObject.Find("HorseSelect");
 		if (b_grownUp && go_horseSelect != null && currentBuilding == "Stable" && boxIdx == ai_box)
 			go_horseSelect.SendMessage("HorseGrownUp", SendMessageOptions.DontRequireReceiver);
+		else if (b_back && go_horseSelect != null && boxIdx == ai_box)
+			go_horseSelect.SendMessage("GetActualHorse");
 	}
 
 	// A counter ran out: the colt is grown up, or the horse is back from the derby or quest named by its place.

@@ -7,20 +7,18 @@ public static class FarmScene
     static readonly string[] types = { "Stable", "Gate", "Well", "Blacksmith", "Corral", "Granary" };
     static readonly string[] weathers = { "Sunny", "Fog", "Storm", "Rainbow", "Rain", "Snow", "Blizzard" };
 
-    // Each building at the profile's level under Buildings/<type>, beside its upgrade effect; the bonus locators,
+    // Each building at level 1 under Buildings/<type>, beside its upgrade effect; the bonus locators,
     // the season's tree, bush, forest, grass, fence, sun and the weathers' fogs.
     public static void Build()
     {
         OpeningScene.InGameMenu();
         GameObject cam = GameObject.Find("Main Camera"), buildings = Obj("Buildings");
-        profile p = (profile)GameObject.Find("profile").GetComponent(typeof(profile));
-        int[] levels = { p.stableLevel, p.gateLevel, p.wellLevel, p.blacksmithLevel, p.corralLevel, p.granaryLevel };
         for (int i = 0; i < types.Length; i++)
         {
             GameObject holder = Obj(types[i].ToLower(), buildings), fx = Obj("BuildingUpgradeFX", holder);
             Add<AudioSource>(fx);
             Add<ParticleEmitter>(Obj("Sparks", fx), e => e.emit = false);
-            Building(types[i], levels[i]).transform.parent = holder.transform;
+            Building(types[i], 1).transform.parent = holder.transform;
         }
         GameObject info = Building("InfoBuilding", 1), office = info.transform.Find("Building").gameObject;
         info.transform.parent = Obj("infoBuilding", buildings).transform;

@@ -31,7 +31,7 @@ public class FacebookTests
         HttpListener gateway = global::Gateway.Start(port);
         try
         {
-            string output = Post("http://127.0.0.1:" + port + "/");
+            string output = Post("http://127.0.0.1:" + port);
             Assert.True(Play.Shows("Farm news") && Play.Shows("Look at my foal"));
             Assert.Matches("Facebook plugin: (http://127.0.0.1:" + port + "/post\\?token=[0-9a-f]{32})\nOpenURL: \\1\n", output.Replace("\r", ""));
             Assert.True(Play.Shows("Request sent successfully (browser should open)"));

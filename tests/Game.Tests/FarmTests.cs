@@ -44,6 +44,9 @@ public class FarmTests
         Assert.Equal((1, "Farm"), (EngineHost.LevelIndex, profile.currentBuilding));
         Play.Then("hover well/Well/Building");
         Assert.True(Play.Shows("Well - II."));
+        Open("well/Well");
+        Play.Then("click buttonUpgrade", "wait 1");
+        Assert.True(Play.Shows("Well - Level 3") && Play.Shows("400 gold"));
     }
 
     [Fact]

@@ -82,6 +82,8 @@ public class GateTests
         Assert.True(Play.Shows(Word("Herb07") + "\n"));
         Assert.Equal(money + 100, profile.money);
         Assert.Equal(herbs + 1, prof.s_itemInventory.Count(r => r.Split(',')[2] == "Herb07"));
+        Play.Then("click OK", "wait 10", "mouse Quest", "wait 1", "click OK", "wait 6");
+        Assert.Equal("Quest01", Col(4));
     }
 
     [Fact]
