@@ -107,11 +107,11 @@ public void PostMessage (Hashtable ah_data){
 	if (string.Compare(s_link, string.Empty) != 0.0) hash["link"] = s_link;
 	if (string.Compare(s_name, string.Empty) != 0.0) hash["name"] = s_name;
 	if (string.Compare(s_picture, string.Empty) != 0.0) hash["picture"] = s_picture;
-	// Caption, description and message are copied from ah_data as given, while link, name and
-	// picture come from this component's own fields.
-	hash["caption"] = ah_data["caption"];
-	hash["description"] = ah_data["description"];
-	hash["message"] = ah_data["message"];
+	// Caption, description and message are copied from ah_data where it holds them, while link,
+	// name and picture come from this component's own fields.
+	if (ah_data["caption"] != null) hash["caption"] = ah_data["caption"];
+	if (ah_data["description"] != null) hash["description"] = ah_data["description"];
+	if (ah_data["message"] != null) hash["message"] = ah_data["message"];
 	hash["callback"] = new System.Action<string>(PostCallback);
 	SendMessage("PostToFacebook", hash);
 }

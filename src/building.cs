@@ -419,7 +419,10 @@ public class building : MonoBehaviour
 		if(ab_answer==true)
 			StartCoroutine(Upgrade());
 		else
+		{
 			b_clickEnabled=true;
+			b_tooltipEnabled=true;
+		}
 	}
 	
 	public void SetGUI(object ab_value)

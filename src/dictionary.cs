@@ -86,7 +86,7 @@ public class dictionary : MonoBehaviour
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
             }
-            else if (language == "espanol")
+            else if (language == "spanish")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
             }
@@ -114,7 +114,7 @@ public class dictionary : MonoBehaviour
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
             }
-            else if (language == "espanol")
+            else if (language == "spanish")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
             }

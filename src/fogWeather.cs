@@ -46,10 +46,10 @@ public class fogWeather : MonoBehaviour
 		if (s_fogWeathers.Contains(profile.s_weather) && !b_active)
 		{
 			RenderSettings.fogDensity += 0.002f * Time.deltaTime;
+			s_prevWeather = name;
 			if (!(RenderSettings.fogDensity < f_maxDensity))
 			{
 				b_active = true;
-				s_prevWeather = name;
 				RenderSettings.fogDensity = f_maxDensity;
 			}
 		}

@@ -168,7 +168,7 @@ public class horse : MonoBehaviour
 			}
 		}
 				
-		if (s_horseProperties[0] == "Colt")
+		if (s_horseProperties.Length > 0 && s_horseProperties[0] == "Colt")
 		{
 			b_coltDown = true;
 			b_coltStand = false;

@@ -755,8 +755,8 @@ public class horseSelect : MonoBehaviour {
 			Object.Destroy(properties.g_horse);
 		
 		if (ai_direction != 0) {
-			GetNextHorse(properties.boxIdx, ai_direction);
-			StartCoroutine(HorseIn());
+			if (GetNextHorse(properties.boxIdx, ai_direction) != 1)	// 1: GetNextHorse has started HorseIn
+				StartCoroutine(HorseIn());
 		}
 		else
 			b_enableMenu = true;

@@ -45,6 +45,7 @@ public class horseShoe : MonoBehaviour
     {
         if (b_ready)
         {
+            b_pickUp = false;
             SetParticle(true);
             ShowShoes(true);
         }
@@ -110,6 +111,7 @@ public class horseShoe : MonoBehaviour
     {
         if (b_ready)
         {
+            b_pickUp = false;
             SetParticle(true);
             ShowShoes(true);
             mouseCursor.SetCursor("DefaultCursor_icon");

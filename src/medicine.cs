@@ -55,6 +55,7 @@ public class medicine : MonoBehaviour {
 	
 	public void ItemFocusChanged()
 	{
+		b_pickUp = false;
 		if (b_ready)
 			SetParticle(true);
 	}
@@ -92,6 +93,7 @@ public class medicine : MonoBehaviour {
 	{
 		if (b_ready)
 		{
+			b_pickUp = false;
 			SetParticle(true);
 			mouseCursor.SetCursor("DefaultCursor_icon");
 			properties.o_currentIcon.Clear();

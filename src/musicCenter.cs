@@ -1,6 +1,6 @@
 /*
  * Keeps one music track playing per season, across scene loads. When the profile season changes,
- * Update cancels pending fades, tells the current track to fade and destroy itself, and starts
+ * Update cancels pending fades and a PlayMusic still waiting, tells the current track to fade and destroy itself, and starts
  * PlayMusic, which loads the new season's track from Resources under Music/. Fade then swells or
  * softens it every 45 to 120 seconds.
  */
@@ -30,6 +30,7 @@ public class musicCenter : MonoBehaviour
         if (s_seasonOld != profile.s_season)
         {
             CancelInvoke();
+            StopAllCoroutines();
             if ((bool)go_music)
                 go_music.SendMessage("Destroy");
             StartCoroutine(musicCenter.PlayMusic(profile.s_season));

@@ -156,6 +156,7 @@ public class optionsMenu1 : MonoBehaviour
 		// time has passed.
 		QualitySettings.currentLevel = e_qualitySave;
 		profile.f_brightness = this.f_brightnessSave;
+		RenderSettings.ambientLight = new Color(profile.f_brightness, profile.f_brightness, profile.f_brightness, profile.f_brightness);
 		this.gameObject.SendMessage("QuitMenu");
 	}
 	

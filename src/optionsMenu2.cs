@@ -114,6 +114,7 @@ public class optionsMenu2 : MonoBehaviour
 		// volume.
 		profile.f_musicVolume = this.f_musicVolumeSave;
 		profile.f_soundVolume = this.f_soundVolumeSave;
+		SetFXVolume("SoundFX", profile.f_soundVolume);
 		this.gameObject.SendMessage("QuitMenu");
 	}
 	

@@ -593,7 +593,7 @@ public class shop2  : MonoBehaviour
 
 	public void SetIconActiveFlag()
 	{
-		foreach(Item o_item in o_items)
+		foreach(Item o_item in o_shownItems)
 		{
 			o_item.b_active		= (profile.money >= o_item.gold);
 		}

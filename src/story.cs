@@ -396,6 +396,7 @@ public partial class story : MonoBehaviour
             if (!b_questDerby)
             {
                 b_showDerbyDescription = true;
+                t_resultIcon = null;
                 go_derbySound.active = true;
                 profile.b_ready = false;
                 go_horseSelect.SendMessage("HorseOut", 0);

@@ -103,5 +103,11 @@ public class CraftTests
 
         Play.Then("click OK", "mouse Book", "wait 3", "click buttonNext 2", "wait 0.1", "click buttonNext 2", "wait 0.1");
         Assert.True(Play.Shows("Page 2") && !Play.Shows("Page 3"));
+
+        profile.money = 30; // a bought herb leaves too little for the next one shown
+        Play.Then("click buttonCancel", "wait 1");
+        Put("Mortar", "Herb05");
+        Play.Then("click Herb08_icon_off", "wait 0.1");
+        Assert.True(Play.Shows(Word("M_NotEnoughMoney")) && profile.money == 15);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -35,6 +36,10 @@ public class FacebookTests
             Assert.True(Play.Shows("Farm news") && Play.Shows("Look at my foal"));
             Assert.Matches("Facebook plugin: (http://127.0.0.1:" + port + "/post\\?token=[0-9a-f]{32})\nOpenURL: \\1\n", output.Replace("\r", ""));
             Assert.True(Play.Shows("Request sent successfully (browser should open)"));
+
+            // A post from the game's own code gives only a message.
+            ((FacebookClient)FacebookClient.go_facebook.GetComponent(typeof(FacebookClient))).PostMessage(new Hashtable { { "message", "A foal" } });
+            Assert.Contains("OpenURL: http://127.0.0.1:" + port + "/post?token=", Play.Then("wait 0.1"));
         }
         finally { gateway.Stop(); }
     }

@@ -131,8 +131,9 @@ public class MenuTests
             Play.Then("click Sound", "wait 0.1", "click hSlider 2", "click buttonCancel", "wait 0.1");
             Assert.Equal((0.5f, 1f), (profile.f_musicVolume, profile.f_soundVolume));
             Play.Then("click Graphics", "wait 0.1", "click hSlider", "click buttonOK", "wait 0.1");
-            Play.Then("click Graphics", "wait 0.1", "click buttonCancel", "wait 0.1");
-            Assert.Equal(QualityLevel.Simple, QualitySettings.currentLevel);
+            profile.f_brightness = 0.8f;
+            Play.Then("click Graphics", "wait 0.1", "click hSlider 2", "click buttonCancel", "wait 0.1");
+            Assert.Equal((QualityLevel.Simple, 0.8f), (QualitySettings.currentLevel, RenderSettings.ambientLight.r));
             Play.Then("click Settings", "wait 0.1", "click toggleAutoSaveOff", "click buttonOK", "wait 0.1");
             Play.Then("click Settings", "wait 0.1", "click toggleTutorialOff", "click buttonCancel", "wait 0.1");
             Assert.Equal((false, true), (profile.b_autoSave, profile.b_tutorial));
@@ -143,6 +144,7 @@ public class MenuTests
         finally
         {
             profile.f_musicVolume = profile.f_soundVolume = 1;
+            profile.f_brightness = 0.5f;
             profile.b_autoSave = profile.b_tutorial = profile.b_facebookEnabled = true;
         }
     }
