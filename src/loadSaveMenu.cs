@@ -119,7 +119,7 @@ public class loadSaveMenu : MonoBehaviour {
 					
 					GUI.Label(new Rect(94, 290 + i*80, 64, 64), t_character, "buttonEmpty");	
 				}
-				GUI.enabled = b_buttonsEnabled && (!b_loadSave && s_date == string.Empty) || (b_loadSave && s_date != string.Empty);
+				GUI.enabled = b_buttonsEnabled && ((!b_loadSave && s_date == string.Empty) || (b_loadSave && s_date != string.Empty));
 				if (GUI.Button(new Rect(10, 290 + i * 80, 530, 70), s_label, "buttonEmpty"))				
 					StartCoroutine(Button(i));
 				
