@@ -1,4 +1,4 @@
-// The levels the scripts load, in the order of their indexes, and the prefabs that jobs instantiate.
+// The levels the scripts load, in the order of their indexes, and the prefabs that the game instantiates.
 using UnityEngine;
 
 public static class Levels

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 16-17: the Granary's mortar and recipe book, the Blacksmith's anvil and horseshoe; the mix's branches.
+// The Granary's mortar and recipe book, the Blacksmith's anvil and horseshoe; the mix's branches.
 public class CraftTests
 {
     static string Word(string label, int column = 3) => dictionary.GetWord(label, "english", column);

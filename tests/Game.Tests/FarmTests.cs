@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-10: the Farm's buildings (enter, upgrade, travel), the info building's table, time on the farm.
+// The Farm's buildings (enter, upgrade, travel), the info building's table, time on the farm.
 public class FarmTests
 {
     static readonly string[] NewGame = { "click english", "wait 1", "click New Game", "wait 25", "click buttonBoy", "wait 1", "click Empty 2", "wait 8", "click OK", "wait 1" };

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 19: derbies with their bets, quests with their gifts, and the warnings for an unfit horse.
+// Derbies with their bets, quests with their gifts, and the warnings for an unfit horse.
 public class GateTests
 {
     static string Word(string label, int column = 2) => dictionary.GetWord(label, "english", column);

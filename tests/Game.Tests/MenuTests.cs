@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-7: the language menu, the main menu's new game, continue and load, and the in-game menu.
+// The language menu, the main menu's new game, continue and load, and the in-game menu.
 public class MenuTests
 {
     static readonly string[] NewGameInSlot1 = { "click english", "wait 1", "click New Game", "wait 25", "click buttonBoy", "wait 1", "click Empty 2", "wait 8" };

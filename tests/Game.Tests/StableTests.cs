@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-13: the Stable's horse bar, its shop and the care of the horse.
+// The Stable's horse bar, its shop and the care of the horse.
 public class StableTests
 {
     static profile Prof => (profile)GameObject.Find("profile").GetComponent(typeof(profile));

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 18: a training chosen in the Corral, the block and rhythm games, the result window and the horse's gains.
+// A training chosen in the Corral, the block and rhythm games, the result window and the horse's gains.
 public class TrainingTests
 {
     static string[] Horse => profile.horsesProperties[1].Split(',');

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14-15: the stethoscope finds the illness, the medicine bought and given heals it; two horses in breeding mood give a foal.
+// The stethoscope finds the illness, the medicine bought and given heals it; two horses in breeding mood give a foal.
 public class VetTests
 {
     static profile Prof => (profile)GameObject.Find("profile").GetComponent(typeof(profile));
