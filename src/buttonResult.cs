@@ -33,7 +33,7 @@ public class buttonResult : MonoBehaviour
     public void Start()
     {
         f_scale = 0.5f;
-        UnityEngine.Object.Destroy(gameObject, 5L);
+        UnityEngine.Object.Destroy(gameObject, 5);
     }
 
     public void OnGUI()
@@ -53,10 +53,10 @@ public class buttonResult : MonoBehaviour
                 f_alpha = guiGlobal.Fade(-1, 0, f_alpha, 1.5f);
                 f_scale += Time.deltaTime;
             }
-            if (!((double)f_alpha < 1.0))
+            if (!(f_alpha < 1.0))
                 i_fadeDirection = -1;
-            float x = GUI.skin.GetStyle("label40YellowTraining").CalcSize(new GUIContent(RuntimeServices.op_Addition(RuntimeServices.op_Addition("     ", s_text), "     "))).x;
-            GUI.Label(new Rect(r_rect.x, r_rect.y, x, 75f), s_text, "label40YellowTraining");
+            float f_width = GUI.skin.GetStyle("label40YellowTraining").CalcSize(new GUIContent(RuntimeServices.op_Addition(RuntimeServices.op_Addition("     ", s_text), "     "))).x;
+            GUI.Label(new Rect(r_rect.x, r_rect.y, f_width, 75f), s_text, "label40YellowTraining");
         }
     }
 

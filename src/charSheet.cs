@@ -65,8 +65,7 @@ public class charSheet : MonoBehaviour
 
     public void SetProperties(string a_prop)
     {
-        charSheet charSheet = this;
-        charSheet.SetProperties(a_prop.Split(new char[1]
+        SetProperties(a_prop.Split(new char[1]
         {
             ','
         }));

@@ -19,7 +19,6 @@ public class characterMenu : MonoBehaviour
 
     public void OnGUI()
     {
-        characterMenu characterMenu = this;
         GUI.skin = skin;
         if (!profile.b_hiRes)
             return;
@@ -30,11 +29,11 @@ public class characterMenu : MonoBehaviour
         GUI.Label(new Rect(112f, 145f, 800f, 65f), dictionary.GetWord("M_SelectCharacter", profile.language, 2));
         if (GUI.Button(new Rect(190f, 240f, 230f, 460f), string.Empty, "buttonGirl"))
         {
-            StartCoroutine_Auto(characterMenu.CharacterSelected("Girl"));
+            StartCoroutine_Auto(CharacterSelected("Girl"));
         }
         if (GUI.Button(new Rect(605f, 240f, 230f, 460f), string.Empty, "buttonBoy"))
         {
-            StartCoroutine_Auto(characterMenu.CharacterSelected("Boy"));
+            StartCoroutine_Auto(CharacterSelected("Boy"));
         }
         GUI.EndGroup();
     }

@@ -64,14 +64,13 @@ public class clock : MonoBehaviour
 
     public void Update()
     {
-        clock clock = this;
         if (!(b_run && profile.b_ready))
             return;
         f_value += Time.deltaTime * 3f;
         f_pendulumAngleAlpha = (float)(10.0 * Mathf.Sin(f_value - 0.2f));
         f_pendulumAngle = (float)(10.0 * Mathf.Sin(f_value));
         f_deltaTime += Time.deltaTime;
-        if (!((double)f_deltaTime < 0.5))
+        if (!(f_deltaTime < 0.5))
         {
             f_deltaTime = 0f;
             if (i_counter > 0)
@@ -82,10 +81,10 @@ public class clock : MonoBehaviour
             if (i_counter == 0)
             {
                 i_counter = -1;
-                StartCoroutine_Auto(clock.Hide(true));
+                StartCoroutine_Auto(Hide(true));
             }
         }
-        if ((double)f_guiAlpha <= 0.0 && i_guiFadeDirection == -1)
+        if (f_guiAlpha <= 0.0 && i_guiFadeDirection == -1)
             UnityEngine.Object.Destroy(gameObject);
     }
 
@@ -96,22 +95,20 @@ public class clock : MonoBehaviour
         GUI.skin = skin;
         guiGlobal.SetAlpha(f_guiAlpha);
         if (i_guiFadeDirection == 1)
-            f_guiAlpha = (float)guiGlobal.Fade(i_guiFadeDirection, 1, f_guiAlpha, 1);
+            f_guiAlpha = guiGlobal.Fade(i_guiFadeDirection, 1, f_guiAlpha, 1);
         if (i_guiFadeDirection == -1)
-            f_guiAlpha = (float)guiGlobal.Fade(i_guiFadeDirection, 0, f_guiAlpha, 1);
+            f_guiAlpha = guiGlobal.Fade(i_guiFadeDirection, 0, f_guiAlpha, 1);
         r_rect = new Rect(21f, 138f, 128f, 300f);
         GUI.BeginGroup(r_rect);
         tRotation = GUI.matrix;
         GUIUtility.RotateAroundPivot(f_pendulumAngleAlpha, new Vector2(64f, 78f));
-        float num = f_guiAlpha * 0.3f;
-        Color color = GUI.color;
-        color.a = num;
-        GUI.color = color;
+        Color c_gui = GUI.color;
+        c_gui.a = f_guiAlpha * 0.3f;
+        GUI.color = c_gui;
         GUI.Label(new Rect(48f, 0f, 32f, 256f), t_pendulum, "labelNull");
-        float num2 = f_guiAlpha;
-        Color color2 = GUI.color;
-        color2.a = num2;
-        GUI.color = color2;
+        c_gui = GUI.color;
+        c_gui.a = f_guiAlpha;
+        GUI.color = c_gui;
         GUI.matrix = tRotation;
         GUIUtility.RotateAroundPivot(f_pendulumAngle, new Vector2(64f, 78f));
         GUI.Label(new Rect(48f, 0f, 32f, 256f), t_pendulum, "labelNull");
