@@ -36,8 +36,8 @@ public virtual void Start()
 	DontDestroyOnLoad(this);
 	Screen.showCursor = false;
 	lastPosition = Input.mousePosition;
-	x = lastPosition.x - (float)i_xMod;
-	y = (float)Screen.height - lastPosition.y - (float)i_yMod;
+	x = lastPosition.x - i_xMod;
+	y = Screen.height - lastPosition.y - i_yMod;
 	s_tooltip = string.Empty;
 	SetCursor("DefaultCursor_icon");
 }
@@ -55,15 +55,15 @@ public virtual void OnGUI()
 			if (b_tooltip)
 			{
 				textureW = checked((int)GUI.skin.GetStyle("labelTooltip").CalcSize(new GUIContent(s_tooltip)).x);
-				txtPos = new Vector2(x + (float)43, y + (float)2);
-				txtPos.x = ((float)Screen.width <= txtPos.x + (float)textureW + (float)50) ? (txtPos.x - (float)textureW - (float)50) : txtPos.x;
-				txtPos.y = ((float)Screen.height - txtPos.y <= (float)55) ? (float)checked(Screen.height - 55) : txtPos.y;
+				txtPos = new Vector2(x + 43, y + 2);
+				txtPos.x = (Screen.width <= txtPos.x + textureW + 50) ? (txtPos.x - textureW - 50) : txtPos.x;
+				txtPos.y = (Screen.height - txtPos.y <= 55) ? checked(Screen.height - 55) : txtPos.y;
 				if (s_tooltip != string.Empty)
 				{
-					GUI.Label(new Rect(txtPos.x, txtPos.y, (float)checked(textureW + 20), (float)55), s_tooltip, "labelTooltip");
+					GUI.Label(new Rect(txtPos.x, txtPos.y, checked(textureW + 20), 55), s_tooltip, "labelTooltip");
 				}
 			}
-			Graphics.DrawTexture(new Rect(x, y, (float)64, (float)64), t_currentIcon);
+			Graphics.DrawTexture(new Rect(x, y, 64, 64), t_currentIcon);
 		}
 	}
 }
@@ -74,8 +74,8 @@ public virtual void Update()
 	if (pos != lastPosition)
 	{
 		lastPosition = pos;
-		x = pos.x - (float)i_xMod;
-		y = (float)Screen.height - pos.y - (float)i_yMod;
+		x = pos.x - i_xMod;
+		y = Screen.height - pos.y - i_yMod;
 	}
 }
 
@@ -84,33 +84,32 @@ public static void SetCursor(string as_cursorType)
 	b_loaded = false;
 	t_currentIcon = (Texture)Resources.Load(RuntimeServices.op_Addition("Icons/", (object)as_cursorType));
 	b_loaded = true;
-	string s = as_cursorType;
-	if (s == "Heelbrush0_icon_c")
+	if (as_cursorType == "Heelbrush0_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
 	}
-	else if (s == "Heelbrush1_icon_c")
+	else if (as_cursorType == "Heelbrush1_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
 	}
-	else if (s == "Heelbrush2_icon_c")
+	else if (as_cursorType == "Heelbrush2_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
 	}
-	else if (s == "Heelbrush3_icon_c")
+	else if (as_cursorType == "Heelbrush3_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
 	}
-	else if (s == "Heelbrush4_icon_c")
+	else if (as_cursorType == "Heelbrush4_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
 	}
-	else if (s == "Heelbrush5_icon_c")
+	else if (as_cursorType == "Heelbrush5_icon_c")
 	{
 		i_xMod = 20;
 		i_yMod = 10;
