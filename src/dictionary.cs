@@ -27,44 +27,44 @@ public class dictionary : MonoBehaviour
         object language = as_language;
         if (RuntimeServices.EqualityOperator(language, "english"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_EN.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_EN.text.Split(new char[] { '\n' });
         }
         else if (RuntimeServices.EqualityOperator(language, "french"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_FR.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_FR.text.Split(new char[] { '\n' });
         }
         else if (RuntimeServices.EqualityOperator(language, "spanish"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_ES.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_ES.text.Split(new char[] { '\n' });
         }
         else if (RuntimeServices.EqualityOperator(language, "german"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_DE.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_DE.text.Split(new char[] { '\n' });
         }
         else if (RuntimeServices.EqualityOperator(language, "magyar"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_HU.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_HU.text.Split(new char[] { '\n' });
         }
         else if (RuntimeServices.EqualityOperator(language, "russian"))
         {
-            s_qdts = ((UnityScript.Lang.Array) (System.Array) ta_qdtsDB_RU.text.Split(new char[] { '\n' }));
+            s_qdts = ta_qdtsDB_RU.text.Split(new char[] { '\n' });
         }
     }
 
     public static string GetWord(string as_label, string as_language, int ai_columnIdx)
     {
         string textValue = null;
-        string[] strArray = null;
-        bool flag = true;
+        string[] s_columns = null;
+        bool b_searching = true;
         int index = 0;
         textValue = RuntimeServices.op_Addition(as_label, " ERROR");
-        while (flag && (index < s_qdts.length))
+        while (b_searching && (index < s_qdts.length))
         {
-            strArray = ((string[]) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(s_qdts[index], "Split", new object[] { '@' }, typeof(MonoBehaviour)), typeof(string[])));
-            if ((strArray.Length > 1) && (strArray[0] == as_label) && (strArray[1] == as_language))
+            s_columns = ((string[]) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(s_qdts[index], "Split", new object[] { '@' }, typeof(MonoBehaviour)), typeof(string[])));
+            if ((s_columns.Length > 1) && (s_columns[0] == as_label) && (s_columns[1] == as_language))
             {
-                flag = false;
-                textValue = strArray[RuntimeServices.NormalizeArrayIndex(strArray, ai_columnIdx)];
+                b_searching = false;
+                textValue = s_columns[RuntimeServices.NormalizeArrayIndex(s_columns, ai_columnIdx)];
                 textValue = textValue.Replace(@"\n", "\n");
             }
             index = checked(index + 1);
@@ -131,6 +131,6 @@ public class dictionary : MonoBehaviour
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_HU.txt");
             }
         }
-        s_qdts = (UnityScript.Lang.Array) (System.Array) System.IO.File.ReadAllLines(path);
+        s_qdts = System.IO.File.ReadAllLines(path);
     }
 }
