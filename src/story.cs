@@ -98,7 +98,7 @@ public partial class story : MonoBehaviour
 
         s_derbyEventsDescription = string.Empty;
 		
-		s_eventsText = (Array)new string[] {string.Empty, string.Empty, string.Empty, string.Empty};
+		s_eventsText = new string[] {string.Empty, string.Empty, string.Empty, string.Empty};
     }
 
     public void OnGUI()
@@ -224,13 +224,13 @@ public partial class story : MonoBehaviour
     {
         string[] s_horseProperties = null;
         Array a_content = new Array();
-        int i_hourseLevel = default(int);
+        int i_horseLevel = default(int);
         int i_trainingLevel = default(int);
 
         s_horseProperties = profile.horsesProperties[properties.boxIdx].Split(',');
-        i_hourseLevel = int.Parse(s_horseProperties[11]);
-        if (properties.corralLevel >= i_hourseLevel)
-            i_trainingLevel = i_hourseLevel;
+        i_horseLevel = int.Parse(s_horseProperties[11]);
+        if (properties.corralLevel >= i_horseLevel)
+            i_trainingLevel = i_horseLevel;
         else
             i_trainingLevel = properties.corralLevel;
 
@@ -417,7 +417,7 @@ public partial class story : MonoBehaviour
         if (profile.currentBuilding == "Corral")
         {
             profile.b_ready = false;
-            a_content = (Array)profile.horsesProperties[properties.boxIdx].Split(',');
+            a_content = profile.horsesProperties[properties.boxIdx].Split(',');
             a_content[4] = s_stories[i_idx * 6];
             profile.horsesProperties[properties.boxIdx] = a_content.join(",");
             profile.b_ready = true;
@@ -439,7 +439,7 @@ public partial class story : MonoBehaviour
 		float[] af_rewardPercent = new float[] {2.0f, 1.8f, 1.6f, 1.2f};
 
         profile.b_ready = false;
-        a_content = (Array)profile.horsesProperties[ai_horseIdx].Split(',');
+        a_content = profile.horsesProperties[ai_horseIdx].Split(',');
         s_items = properties.GetItemProperties(a_name);
         if (s_items[0] == "Derby")
         {
@@ -469,7 +469,7 @@ public partial class story : MonoBehaviour
                 go_showInfo.SendMessage("AddInfo", "AutoSave_icon,0," + dictionary.GetWord("M_AutoSave", profile.language, 2));
             }
 
-            a_items = (Array)((string)a_content[7]).Split(';');
+            a_items = ((string)a_content[7]).Split(';');
             while (b_notExpired && i < a_items.length)
             {
                 if ((string)a_items[i] == "Drug00")
@@ -498,7 +498,7 @@ public partial class story : MonoBehaviour
         string s_nameConorina = null;
         bool b_notExpired = true;
         int j = default(int);
-        a_content = (Array)profile.horsesProperties[properties.boxIdx].Split(',');
+        a_content = profile.horsesProperties[properties.boxIdx].Split(',');
         s_horseProperties = (string[])a_content.ToBuiltin(typeof(string));
         s_horseProperties = properties.GetHorsePropertiesWithItems(s_horseProperties);
         s_items = properties.GetItemProperties(as_derbyName);
@@ -624,11 +624,11 @@ public partial class story : MonoBehaviour
 
         for (int i = 0; i < 10; i = (i + 1))
         {
-            int f_place = 1;
+            int i_place = 1;
             for (int j = 0; j < 10; j = (j + 1))
                 if (i != j && ((competitorHorse)o_competitors[i]).f_summary < ((competitorHorse)o_competitors[j]).f_summary)
-                    f_place = (f_place + 1);
-            RuntimeServices.SetProperty(o_competitors[i], "i_realResult", f_place);
+                    i_place = (i_place + 1);
+            RuntimeServices.SetProperty(o_competitors[i], "i_realResult", i_place);
 
         }
 
@@ -654,7 +654,7 @@ public partial class story : MonoBehaviour
             SwapCompetitors(0, i_from);
             s_derbyEvents.Add("EWeather," + 0);
         }
-        a_eventsText = (Array)new string[] { string.Empty, string.Empty, string.Empty, string.Empty };
+        a_eventsText = new string[] { string.Empty, string.Empty, string.Empty, string.Empty };
         foreach (object o_event in s_derbyEvents)
         {
             s_horseProperties = ((string)o_event).Split(',');
@@ -756,37 +756,37 @@ public partial class story : MonoBehaviour
 	
     public void RandomDerbyEvent(int ai_horseID)
     {
-        int f_eventRandom = default(int);
+        int i_eventID = default(int);
         int i_horseID = default(int);
 
         string[] stats = null;
-        int f_stat = default(int);
-        int f_summary = default(int);
-        float f_summaryOld = default(float);
-        int f_summaryNew = default(int);
+        int i_stat = default(int);
+        int i_higher = default(int);
+        float f_newSummary = default(float);
+        int i_lower = default(int);
         string s_eventText = null;
 
-        f_eventRandom = UnityEngine.Random.Range(0, 15);
-        while (GetEventType(((competitorHorse)o_competitors[ai_horseID]).i_lastEventID) == GetEventType(f_eventRandom))
-            f_eventRandom = UnityEngine.Random.Range(0, 15);
-        RuntimeServices.SetProperty(o_competitors[ai_horseID], "i_lastEventID", f_eventRandom);
+        i_eventID = UnityEngine.Random.Range(0, 15);
+        while (GetEventType(((competitorHorse)o_competitors[ai_horseID]).i_lastEventID) == GetEventType(i_eventID))
+            i_eventID = UnityEngine.Random.Range(0, 15);
+        RuntimeServices.SetProperty(o_competitors[ai_horseID], "i_lastEventID", i_eventID);
         i_horseID = ai_horseID;
 
-        stats = s_allDerbyEvents[f_eventRandom].Split(',');
-        f_stat = UnityBuiltins.parseInt(stats[1]);
+        stats = s_allDerbyEvents[i_eventID].Split(',');
+        i_stat = UnityBuiltins.parseInt(stats[1]);
 
-        f_summaryOld = ((competitorHorse)o_competitors[i_horseID]).f_summary + f_stat;
-        f_summary = RuntimeServices.UnboxInt32(f_summaryOld > ((competitorHorse)o_competitors[i_horseID]).f_summary ? f_summaryOld : ((competitorHorse)o_competitors[i_horseID]).f_summary);
-        f_summaryNew = RuntimeServices.UnboxInt32(f_summaryOld > ((competitorHorse)o_competitors[i_horseID]).f_summary ? ((competitorHorse)o_competitors[i_horseID]).f_summary : f_summaryOld);
-        RuntimeServices.SetProperty(o_competitors[i_horseID], "f_summary", ((competitorHorse)o_competitors[i_horseID]).f_summary + f_stat);
+        f_newSummary = ((competitorHorse)o_competitors[i_horseID]).f_summary + i_stat;
+        i_higher = RuntimeServices.UnboxInt32(f_newSummary > ((competitorHorse)o_competitors[i_horseID]).f_summary ? f_newSummary : ((competitorHorse)o_competitors[i_horseID]).f_summary);
+        i_lower = RuntimeServices.UnboxInt32(f_newSummary > ((competitorHorse)o_competitors[i_horseID]).f_summary ? ((competitorHorse)o_competitors[i_horseID]).f_summary : f_newSummary);
+        RuntimeServices.SetProperty(o_competitors[i_horseID], "f_summary", ((competitorHorse)o_competitors[i_horseID]).f_summary + i_stat);
 
         s_eventText = s_stories[i_idx * 6].Substring(0, s_stories[i_idx * 6].Length - 2);
-        s_derbyEvents.Add("E" + f_eventRandom + s_eventText + stats[1] + "," + i_horseID);
-        if (SearchCompetitorBetween(i_horseID, f_summary, f_summaryNew))
+        s_derbyEvents.Add("E" + i_eventID + s_eventText + stats[1] + "," + i_horseID);
+        if (SearchCompetitorBetween(i_horseID, i_higher, i_lower))
         {
-            if (f_stat < 0)
+            if (i_stat < 0)
                 s_derbyEvents.Add("E" + s_eventText + "Forward," + i_horseID + "," + s_secondHorseName);
-            if (f_stat > 0)
+            if (i_stat > 0)
                 s_derbyEvents.Add("E" + s_eventText + "Backward," + i_horseID + "," + s_secondHorseName);
         }
     }
