@@ -198,7 +198,7 @@ public class breeding : MonoBehaviour
 
 	public bool BreedingOver()
 	{
-		bool ls_temp = false;
+		bool lb_noBreed = false;
 				
 		string[] ls_singleHorseProperties;
 
@@ -208,10 +208,10 @@ public class breeding : MonoBehaviour
 			{
 				ls_singleHorseProperties = profile.horsesProperties[properties.boxIdx].Split(new char[] {","[0]});
 							
-				ls_temp = ls_singleHorseProperties[25] == "NoBreed";
+				lb_noBreed = ls_singleHorseProperties[25] == "NoBreed";
 			}
 		}		
-		return ls_temp;
+		return lb_noBreed;
 	}
 
 //-----------------------------------------------------------------

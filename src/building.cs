@@ -101,11 +101,11 @@ public class building : MonoBehaviour
 		
 		this.transform.parent.gameObject.name=buildingType;
 		
-		foreach(Transform hHerb in this.transform.parent)
+		foreach(Transform tr_child in this.transform.parent)
 		{
-			if(hHerb.name.StartsWith("Select"))
+			if(tr_child.name.StartsWith("Select"))
 			{
-				go_select=hHerb.gameObject;
+				go_select=tr_child.gameObject;
 				go_select.active=false;
 			}
 		}	

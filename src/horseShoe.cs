@@ -78,8 +78,8 @@ public class horseShoe : MonoBehaviour
     {
         b_ready = false;
         b_pickUp = false;
-        foreach (Transform go_child in gameObject.transform) {
-            go_child.renderer.enabled = true;                      
+        foreach (Transform tr_child in gameObject.transform) {
+            tr_child.renderer.enabled = true;                      
         }
         
         sc_itemSelectCircle.enabled = false;
@@ -102,8 +102,8 @@ public class horseShoe : MonoBehaviour
     public void ShowShoes(bool ab_value)
     {
         renderer.enabled = ab_value;
-        foreach (Transform go_child in gameObject.transform) {
-            go_child.renderer.enabled = ab_value;            
+        foreach (Transform tr_child in gameObject.transform) {
+            tr_child.renderer.enabled = ab_value;            
         }
     }
     

@@ -64,10 +64,10 @@ public class itemCollider : MonoBehaviour
 				if (sc_shop2 != null)
 					b_shop = sc_shop2.b_shop;
 				
-				string[] as_boxes = profile.horsesProperties;
+				string[] s_boxes = profile.horsesProperties;
 				// A box is treated as holding a horse only when its entry in horsesProperties
 				// starts with "Horse".
-				if (as_boxes[properties.boxIdx].StartsWith("Horse") && b_shop == false &&
+				if (s_boxes[properties.boxIdx].StartsWith("Horse") && b_shop == false &&
 					properties.o_currentItem.typeName == string.Empty && properties.g_horse != null)
 				{
 					if (transform.parent.parent.name == "Feeder")
@@ -93,19 +93,19 @@ public class itemCollider : MonoBehaviour
 	
 	public void IncHorseRelax(int ai_horseIdx)
 	{
-		string[] as_horse = null;
-		int i_horse = 0;
+		string[] s_horse = null;
+		int i_relax = 0;
 		
 		// Kept false while the horse entry is being rewritten and set back to true afterwards.
 		profile.b_ready = false;
-		as_horse = profile.horsesProperties[ai_horseIdx].Split(","[0]);
+		s_horse = profile.horsesProperties[ai_horseIdx].Split(","[0]);
 		// Field 13 of the comma-separated entry gains 1,500,000, capped at 10,000,000. For
 		// example, 9,000,000 becomes 10,500,000, which is capped to 10,000,000.
-		i_horse = (UnityScript.Lang.UnityBuiltins.parseInt(as_horse[13]) + 1500000);
-		i_horse = i_horse <= 10000000 ? i_horse : 10000000;
+		i_relax = (UnityScript.Lang.UnityBuiltins.parseInt(s_horse[13]) + 1500000);
+		i_relax = i_relax <= 10000000 ? i_relax : 10000000;
 		
-		as_horse[13] = "" +  i_horse;
-		profile.horsesProperties[ai_horseIdx] = string.Join(",", as_horse);
+		s_horse[13] = "" +  i_relax;
+		profile.horsesProperties[ai_horseIdx] = string.Join(",", s_horse);
 		profile.b_ready = true;
 	}
 	

@@ -29,12 +29,12 @@ public class rhythmArrow : MonoBehaviour
 			return;
 		}
 		if (f_pressPosition < 0) return;
-		foreach (string s in s_keys) {
-			if (Input.GetKeyDown(s)) {
-				int a = 0;
-				while (f_pressPosition > f_percents[a])
-					a++;
-				Result(s == s_key ? s_results[a] : "Wrong");
+		foreach (string s_arrowKey in s_keys) {
+			if (Input.GetKeyDown(s_arrowKey)) {
+				int i_idx = 0;
+				while (f_pressPosition > f_percents[i_idx])
+					i_idx++;
+				Result(s_arrowKey == s_key ? s_results[i_idx] : "Wrong");
 				return;
 			}
 		}

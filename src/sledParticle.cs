@@ -12,8 +12,7 @@ public class sledParticle : MonoBehaviour
 	bool b_emit = false;
 	
 	public void Start (){
-		string s_season = profile.s_season;
-		if (s_season == "Winter") s_particleName = "Snow"; else s_particleName = "Sand";
+		if (profile.s_season == "Winter") s_particleName = "Snow"; else s_particleName = "Sand";
 	}
 	
 

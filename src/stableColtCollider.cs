@@ -11,9 +11,7 @@ public class stableColtCollider : MonoBehaviour
 	string s_tooltip;
 	
 	public void Start (){
-		string _name = null;
-		_name = transform.parent.name;
-		s_tooltip = dictionary.GetWord("T_" + _name, profile.language, 2);
+		s_tooltip = dictionary.GetWord("T_" + transform.parent.name, profile.language, 2);
 	}
 	
 

@@ -363,17 +363,17 @@ public class training : MonoBehaviour {
 		int			i_maxDistance	= 0;
 		int			i_keyIdx		= -1;
 		float		f_position		= 0;
-		int[]		i_patern;
+		int[]		i_pattern;
 		i_count 					= 3;
-		i_patern 					= new int[i_blockNumber[i_level - 1]];
+		i_pattern 					= new int[i_blockNumber[i_level - 1]];
 		string 		s_profileTraining = profile.currentTraining.Substring(0,profile.currentTraining.Length - 2);
-		for (int i_bl = 0; i_bl < i_patern.Length; i_bl++) i_patern[i_bl] = i_level;
+		for (int i_bl = 0; i_bl < i_pattern.Length; i_bl++) i_pattern[i_bl] = i_level;
 
 		while (i_count > 0) {
 			i_block 							= Random.Range(0, i_blockNumber[i_level - 1]);
-			if (i_patern[i_block] == i_level) {
+			if (i_pattern[i_block] == i_level) {
 				i_count--;
-				i_patern[i_block]				= (i_level != 1)? i_level - 1 : 1;
+				i_pattern[i_block]				= (i_level != 1)? i_level - 1 : 1;
 			}
 		}
 		switch (as_type){
@@ -423,7 +423,7 @@ public class training : MonoBehaviour {
 		i_idx				=  i_keyIdx;
 		int i_distance 			= Random.Range(i_minDistance, i_maxDistance);
 		int i_z					= (int) (f_position + i_distance);
-			go_block = (GameObject) Instantiate(Resources.Load("Training/" + s_profileTraining + "0" + i_patern[0] + s_keyName[i_keyIdx]), new Vector3(0, 0,i_z), Quaternion.identity);
+			go_block = (GameObject) Instantiate(Resources.Load("Training/" + s_profileTraining + "0" + i_pattern[0] + s_keyName[i_keyIdx]), new Vector3(0, 0,i_z), Quaternion.identity);
 			foreach (Transform tr_animTick in go_block.transform)
 			if (tr_animTick.name == "AnimTick") {
 				o_animTick = (animTick) tr_animTick.GetComponent(typeof(animTick));
@@ -435,7 +435,7 @@ public class training : MonoBehaviour {
 			i_idx				=  i_keyIdx;
 			i_distance 			= Random.Range(i_minDistance, i_maxDistance);
 			i_z					= (int)(f_position + i_distance);
-			go_block = (GameObject) Instantiate(Resources.Load("Training/" + s_profileTraining + "0" + i_patern[i_block] + s_keyName[i_keyIdx]), new Vector3(0, 0, i_z), Quaternion.identity);
+			go_block = (GameObject) Instantiate(Resources.Load("Training/" + s_profileTraining + "0" + i_pattern[i_block] + s_keyName[i_keyIdx]), new Vector3(0, 0, i_z), Quaternion.identity);
 			foreach (Transform tr_animTick in go_block.transform)
 			if (tr_animTick.name == "AnimTick") {
 				o_animTick				= (animTick) tr_animTick.GetComponent(typeof(animTick));

@@ -170,7 +170,7 @@ public class tree : MonoBehaviour
 
 	public void Update ()
 	{
-		string s_newWeather;
+		string s_newAnim;
 
 		// Each test compares the profile's season with the cached one, so a flag is raised once
 		// per change rather than every frame.
@@ -245,13 +245,13 @@ public class tree : MonoBehaviour
 		if(s_weather != profile.s_weather && b_seasonFade)
 		{
 			s_weather = profile.s_weather;
-			s_newWeather = GetWeatherAnim(s_weather);
+			s_newAnim = GetWeatherAnim(s_weather);
 
-			if(s_currentAnim != s_newWeather)
+			if(s_currentAnim != s_newAnim)
 			{
-				s_currentAnim = s_newWeather;
+				s_currentAnim = s_newAnim;
 
-				animation.CrossFade(s_newWeather, 3f);
+				animation.CrossFade(s_newAnim, 3f);
 			}
 		}
 
