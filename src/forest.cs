@@ -23,66 +23,65 @@ public class forest : MonoBehaviour
 
 	public void Start()
 	{
-		string a = profile.s_season;
-		if (a == "Spring")
+		if (profile.s_season == "Spring")
 		{
-			Color color = m_spring.color;
-			color.a = 1;
-			m_spring.color = color;
-			Color color2 = m_summer.color;
-			color2.a = 0;
-			m_summer.color = color2;
-			Color color3 = m_fall.color;
-			color3.a = 0;
-			m_fall.color = color3;
-			Color color4 = m_winter.color;
-			color4.a = 0;
-			m_winter.color = color4;
+			Color c_spring = m_spring.color;
+			c_spring.a = 1;
+			m_spring.color = c_spring;
+			Color c_summer = m_summer.color;
+			c_summer.a = 0;
+			m_summer.color = c_summer;
+			Color c_fall = m_fall.color;
+			c_fall.a = 0;
+			m_fall.color = c_fall;
+			Color c_winter = m_winter.color;
+			c_winter.a = 0;
+			m_winter.color = c_winter;
 		}
-		else if (a == "Summer")
+		else if (profile.s_season == "Summer")
 		{
-			Color color5 = m_spring.color;
-			color5.a = 0;
-			m_spring.color = color5;
-			Color color6 = m_summer.color;
-			color6.a = 1;
-			m_summer.color = color6;
-			Color color7 = m_fall.color;
-			color7.a = 0;
-			m_fall.color = color7;
-			Color color8 = m_winter.color;
-			color8.a = 0;
-			m_winter.color = color8;
+			Color c_spring = m_spring.color;
+			c_spring.a = 0;
+			m_spring.color = c_spring;
+			Color c_summer = m_summer.color;
+			c_summer.a = 1;
+			m_summer.color = c_summer;
+			Color c_fall = m_fall.color;
+			c_fall.a = 0;
+			m_fall.color = c_fall;
+			Color c_winter = m_winter.color;
+			c_winter.a = 0;
+			m_winter.color = c_winter;
 		}
-		else if (a == "Fall")
+		else if (profile.s_season == "Fall")
 		{
-			Color color9 = m_spring.color;
-			color9.a = 0;
-			m_spring.color = color9;
-			Color color10 = m_summer.color;
-			color10.a = 0;
-			m_summer.color = color10;
-			Color color11 = m_fall.color;
-			color11.a = 1;
-			m_fall.color = color11;
-			Color color12 = m_winter.color;
-			color12.a = 0;
-			m_winter.color = color12;
+			Color c_spring = m_spring.color;
+			c_spring.a = 0;
+			m_spring.color = c_spring;
+			Color c_summer = m_summer.color;
+			c_summer.a = 0;
+			m_summer.color = c_summer;
+			Color c_fall = m_fall.color;
+			c_fall.a = 1;
+			m_fall.color = c_fall;
+			Color c_winter = m_winter.color;
+			c_winter.a = 0;
+			m_winter.color = c_winter;
 		}
-		else if (a == "Winter")
+		else if (profile.s_season == "Winter")
 		{
-			Color color13 = m_spring.color;
-			color13.a = 0;
-			m_spring.color = color13;
-			Color color14 = m_summer.color;
-			color14.a = 0;
-			m_summer.color = color14;
-			Color color15 = m_fall.color;
-			color15.a = 0;
-			m_fall.color = color15;
-			Color color16 = m_winter.color;
-			color16.a = 1;
-			m_winter.color = color16;
+			Color c_spring = m_spring.color;
+			c_spring.a = 0;
+			m_spring.color = c_spring;
+			Color c_summer = m_summer.color;
+			c_summer.a = 0;
+			m_summer.color = c_summer;
+			Color c_fall = m_fall.color;
+			c_fall.a = 0;
+			m_fall.color = c_fall;
+			Color c_winter = m_winter.color;
+			c_winter.a = 1;
+			m_winter.color = c_winter;
 		}
 	}
 
@@ -97,76 +96,67 @@ public class forest : MonoBehaviour
 		{
 			return;
 		}
-		string a = profile.s_season;
-		if (a == "Spring")
+		if (profile.s_season == "Spring")
 		{
-			float num = m_spring.color.a + 0.2f * Time.deltaTime;
-			Color color = m_spring.color;
-			color.a = num;
-			m_spring.color = color;
-			float num2 = m_winter.color.a - 0.2f * Time.deltaTime;
-			Color color2 = m_winter.color;
-			color2.a = num2;
-			m_winter.color = color2;
+			Color c_spring = m_spring.color;
+			c_spring.a = m_spring.color.a + 0.2f * Time.deltaTime;
+			m_spring.color = c_spring;
+			Color c_winter = m_winter.color;
+			c_winter.a = m_winter.color.a - 0.2f * Time.deltaTime;
+			m_winter.color = c_winter;
 			if (!(m_spring.color.a < 1))
 			{
-				Color color3 = m_winter.color;
-				color3.a = 0;
-				m_winter.color = color3;
+				c_winter = m_winter.color;
+				c_winter.a = 0;
+				m_winter.color = c_winter;
 				b_fade = false;
 			}
 		}
-		else if (a == "Summer")
+		else if (profile.s_season == "Summer")
 		{
-			float num3 = m_summer.color.a + 0.2f * Time.deltaTime;
-			Color color4 = m_summer.color;
-			color4.a = num3;
-			m_summer.color = color4;
-			float num4 = m_spring.color.a - 0.2f * Time.deltaTime;
-			Color color5 = m_spring.color;
-			color5.a = num4;
-			m_spring.color = color5;
+			Color c_summer = m_summer.color;
+			c_summer.a = m_summer.color.a + 0.2f * Time.deltaTime;
+			m_summer.color = c_summer;
+			Color c_spring = m_spring.color;
+			c_spring.a = m_spring.color.a - 0.2f * Time.deltaTime;
+			m_spring.color = c_spring;
 			if (!(m_summer.color.a < 1))
 			{
-				Color color6 = m_spring.color;
-				color6.a = 0;
-				m_spring.color = color6;
+				c_spring = m_spring.color;
+				c_spring.a = 0;
+				m_spring.color = c_spring;
 				b_fade = false;
 			}
 		}
-		else if (a == "Fall")
+		else if (profile.s_season == "Fall")
 		{
-			float num5 = m_fall.color.a + 0.2f * Time.deltaTime;
-			Color color7 = m_fall.color;
-			color7.a = num5;
-			m_fall.color = color7;
-			float num6 = m_summer.color.a - 0.2f * Time.deltaTime;
-			Color color8 = m_summer.color;
-			color8.a = num6;
-			m_summer.color = color8;
+			Color c_fall = m_fall.color;
+			c_fall.a = m_fall.color.a + 0.2f * Time.deltaTime;
+			m_fall.color = c_fall;
+			Color c_summer = m_summer.color;
+			c_summer.a = m_summer.color.a - 0.2f * Time.deltaTime;
+			m_summer.color = c_summer;
 			if (!(m_fall.color.a < 1))
 			{
-				Color color9 = m_summer.color;
-				color9.a = 0;
-				m_summer.color = color9;
+				c_summer = m_summer.color;
+				c_summer.a = 0;
+				m_summer.color = c_summer;
 				b_fade = false;
 			}
 		}
-		else if (a == "Winter")
+		else if (profile.s_season == "Winter")
 		{
-			float num7 = m_winter.color.a + 0.2f * Time.deltaTime;
-			Color color10 = m_winter.color;
-			color10.a = num7;
-			m_winter.color = color10;
-			float num8 = m_fall.color.a - 0.2f * Time.deltaTime;
-			Color color11 = m_fall.color;
-			color11.a = num8;
-			m_fall.color = color11;
+			Color c_winter = m_winter.color;
+			c_winter.a = m_winter.color.a + 0.2f * Time.deltaTime;
+			m_winter.color = c_winter;
+			Color c_fall = m_fall.color;
+			c_fall.a = m_fall.color.a - 0.2f * Time.deltaTime;
+			m_fall.color = c_fall;
 			if (!(m_winter.color.a < 1))
 			{
-				Color color12 = m_fall.color;
-				color12.a = 0;
-				m_fall.color = color12;
+				c_fall = m_fall.color;
+				c_fall.a = 0;
+				m_fall.color = c_fall;
 				b_fade = false;
 			}
 		}
