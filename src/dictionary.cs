@@ -77,56 +77,54 @@ public class dictionary : MonoBehaviour
         string path = null;
         if (Application.isEditor)
         {
-            string language = profile.language;
-            if (language == "english")
+            if (profile.language == "english")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_EN.txt");
             }
-            else if (language == "french")
+            else if (profile.language == "french")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
             }
-            else if (language == "spanish")
+            else if (profile.language == "spanish")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
             }
-            else if (language == "german")
+            else if (profile.language == "german")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_DE.txt");
             }
-            else if (language == "russian")
+            else if (profile.language == "russian")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_RU.txt");
             }
-            else if (language == "magyar")
+            else if (profile.language == "magyar")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_HU.txt");
             }
         }
         else
         {
-            string language = profile.language;
-            if (language == "english")
+            if (profile.language == "english")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_EN.txt");
             }
-            else if (language == "french")
+            else if (profile.language == "french")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_FR.txt");
             }
-            else if (language == "spanish")
+            else if (profile.language == "spanish")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_ES.txt");
             }
-            else if (language == "german")
+            else if (profile.language == "german")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_DE.txt");
             }
-            else if (language == "russian")
+            else if (profile.language == "russian")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_RU.txt");
             }
-            else if (language == "magyar")
+            else if (profile.language == "magyar")
             {
                 path = RuntimeServices.op_Addition(Application.dataPath, @"/qdtsDBunicode_HU.txt");
             }

@@ -193,7 +193,6 @@ public partial class story : MonoBehaviour
     {
         string[] s_horseProperties = null;
         Array a_content = new Array();
-        string[] s_derby = null;
         int i_level = default(int);
         string s_type = null;
 		
@@ -216,8 +215,7 @@ public partial class story : MonoBehaviour
                 }
             }
         }
-        s_derby = (string[])a_content.ToBuiltin(typeof(string));
-        return s_derby;
+        return (string[])a_content.ToBuiltin(typeof(string));
     }
 
     public void LoadTraining(string as_trainingType)
@@ -643,12 +641,12 @@ public partial class story : MonoBehaviour
             }
         }
 
-        string s_itemType = null;
+        string s_horseType = null;
         string s_superHorseType = null;
         s_horseProperties = profile.horsesProperties[properties.boxIdx].Split(',');
-        s_itemType = s_horseProperties[1];
+        s_horseType = s_horseProperties[1];
         s_superHorseType = properties.GetItemProperty(s_derbyWeather, "superHorseType");
-        if (s_itemType == s_superHorseType && ((competitorHorse)o_competitors[0]).i_realResult > 1)
+        if (s_horseType == s_superHorseType && ((competitorHorse)o_competitors[0]).i_realResult > 1)
         {
             int i_from = FindCompetitor(((competitorHorse)o_competitors[0]).i_realResult - 1);
             SwapCompetitors(0, i_from);
