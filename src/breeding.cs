@@ -147,11 +147,11 @@ public class breeding : MonoBehaviour
 		int li_i = 0;
 		int li_j = 0;
 		string[] ls_horseProperties;
-		Rect br;
-		string str;
+		Rect r_group;
+		string ls_label;
 
-		br = new Rect(Screen.width / 2 - 640, Screen.height - 330, 600, 330);
-		GUI.BeginGroup(br);
+		r_group = new Rect(Screen.width / 2 - 640, Screen.height - 330, 600, 330);
+		GUI.BeginGroup(r_group);
 		
 		// for a bit different horse-boxes
 		i_positionIdx = 0;
@@ -162,9 +162,9 @@ public class breeding : MonoBehaviour
 			
 			if(ls_horseProperties[0] == "Horse" && li_i != properties.boxIdx && properties.GetBreedingMood(li_i))
 			{
-				str = ls_horseProperties[2] + " - " + s_romanNumbers[int.Parse(ls_horseProperties[11])];
+				ls_label = ls_horseProperties[2] + " - " + s_romanNumbers[int.Parse(ls_horseProperties[11])];
 				
-				if(GUI.Button(r_positions[i_positionIdx], str, "buttonName") && !profile.b_demo)
+				if(GUI.Button(r_positions[i_positionIdx], ls_label, "buttonName") && !profile.b_demo)
 				{
 					BreedHorses(properties.boxIdx, li_i);
 					
@@ -218,7 +218,7 @@ public class breeding : MonoBehaviour
 
 	public void BreedHorses(int ai_horse1, int ai_horse2)
 	{
-		string ls_string;
+		string ls_message;
 		
 		if(properties.i_boxNumber > properties.horseNumber)
 		{
@@ -227,9 +227,9 @@ public class breeding : MonoBehaviour
 		}
 		else
 		{
-			ls_string = dictionary.GetWord("M_Attention", profile.language, 2) + ";" + dictionary.GetWord("M_BreedTutorial2", profile.language, 3);
+			ls_message = dictionary.GetWord("M_Attention", profile.language, 2) + ";" + dictionary.GetWord("M_BreedTutorial2", profile.language, 3);
 			
-			go_tutorial.SendMessage("InitAttention", ls_string);
+			go_tutorial.SendMessage("InitAttention", ls_message);
 		}
 	}
 
