@@ -52,30 +52,30 @@ public class optionsMenu : MonoBehaviour
 		{
 			// Centres a 550 by 800 group: on a 1024 by 768 screen it starts at (237, -16), and
 			// every rect below is relative to that corner.
-			GUI.BeginGroup(new Rect(checked((Screen.width / 2) - 275), checked((Screen.height / 2) - 400), checked((int)550), checked((int)800)));
-			GUI.Box(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)535)), string.Empty, "boxGreen");
-			Graphics.DrawTexture(new Rect(checked((int)19), checked((int)16), checked((int)512), checked((int)256)), this.t_headerHiRes);
-			Graphics.DrawTexture(new Rect(checked((int)150 + 1), (int)-20, checked((int)248), checked((int)230)), this.t_headerIconHiRes);
-			GUI.Label(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)65)), dictionary.GetWord("M_Options", profile.language, 2));
+			GUI.BeginGroup(new Rect(checked((Screen.width / 2) - 275), checked((Screen.height / 2) - 400), 550, 800));
+			GUI.Box(new Rect(0, 200, 550, 535), string.Empty, "boxGreen");
+			Graphics.DrawTexture(new Rect(19, 16, 512, 256), this.t_headerHiRes);
+			Graphics.DrawTexture(new Rect(150 + 1, -20, 248, 230), this.t_headerIconHiRes);
+			GUI.Label(new Rect(0, 200, 550, 65), dictionary.GetWord("M_Options", profile.language, 2));
 			// The buttons sit 80 pixels apart, from y 285 down to y 605, each 70 high, inside the
 			// green box that spans y 200 to 735.
-			if (GUI.Button(new Rect(checked((int)40), checked((int)200 + 85), checked((int)470), checked((int)70)), dictionary.GetWord("M_Graphics", profile.language, 2), "buttonEmpty"))
+			if (GUI.Button(new Rect(40, 200 + 85, 470, 70), dictionary.GetWord("M_Graphics", profile.language, 2), "buttonEmpty"))
 			{
 				StartCoroutine(GraphicsMenu());
 			}
-			if (GUI.Button(new Rect(checked((int)40), checked((int)200 + 165), checked((int)470), checked((int)70)), dictionary.GetWord("M_Sound", profile.language, 2), "buttonEmpty"))
+			if (GUI.Button(new Rect(40, 200 + 165, 470, 70), dictionary.GetWord("M_Sound", profile.language, 2), "buttonEmpty"))
 			{
 				StartCoroutine(SoundMenu());
 			}
-			if (GUI.Button(new Rect(checked((int)40), checked((int)200 + 245), checked((int)470), checked((int)70)), dictionary.GetWord("M_Settings", profile.language, 2), "buttonEmpty"))
+			if (GUI.Button(new Rect(40, 200 + 245, 470, 70), dictionary.GetWord("M_Settings", profile.language, 2), "buttonEmpty"))
 			{
 				StartCoroutine(SettingsMenu());
 			}
-			if (GUI.Button(new Rect(checked((int)40), checked((int)200 + 325), checked((int)470), checked((int)70)), "Facebook", "buttonEmpty"))
+			if (GUI.Button(new Rect(40, 200 + 325, 470, 70), "Facebook", "buttonEmpty"))
 			{
 				StartCoroutine(FacebookMenu());
 			}
-			if (GUI.Button(new Rect(checked((int)40), checked((int)200 + 405), checked((int)470), checked((int)70)), dictionary.GetWord("M_Back", profile.language, 2), "buttonEmpty"))
+			if (GUI.Button(new Rect(40, 200 + 405, 470, 70), dictionary.GetWord("M_Back", profile.language, 2), "buttonEmpty"))
 			{
 				StartCoroutine(Back());
 			}

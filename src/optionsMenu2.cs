@@ -59,22 +59,22 @@ public class optionsMenu2 : MonoBehaviour
 		if (profile.b_hiRes)
 		{
 			// With a cached size of 800 by 600, the group starts at (125, -100).
-			GUI.BeginGroup(new Rect(checked((i_width / 2) - 275), checked((i_height / 2) - 400), checked((int)550), checked((int)800)));
-			GUI.Box(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)570)), string.Empty, "boxGreen");
-			Graphics.DrawTexture(new Rect(checked((int)19), checked((int)16), checked((int)512), checked((int)256)), this.t_headerHiRes);
-			Graphics.DrawTexture(new Rect(checked((int)150 + 1), (int)-20, checked((int)248), checked((int)230)), this.t_headerIconHiRes);
-			GUI.Label(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)65)), dictionary.GetWord("M_OptionsSound", profile.language, 2));
-			GUI.Label(new Rect(checked((int)60), checked((int)200 + 80), checked((int)500), checked((int)65)), dictionary.GetWord("M_OptionsMusic", profile.language, 2), "labelLeft");
-			profile.f_musicVolume = GUI.HorizontalSlider(new Rect(checked((int)40), checked((int)200 + 130), checked((int)470), checked((int)128)), profile.f_musicVolume, 0.0f, 1f, "hSlider", "thumbMusic");
-			GUI.Label(new Rect(checked((int)60), checked((int)200 + 260), checked((int)500), checked((int)65)), dictionary.GetWord("M_OptionsSoundFX", profile.language, 2), "labelLeft");
+			GUI.BeginGroup(new Rect(checked((i_width / 2) - 275), checked((i_height / 2) - 400), 550, 800));
+			GUI.Box(new Rect(0, 200, 550, 570), string.Empty, "boxGreen");
+			Graphics.DrawTexture(new Rect(19, 16, 512, 256), this.t_headerHiRes);
+			Graphics.DrawTexture(new Rect(150 + 1, -20, 248, 230), this.t_headerIconHiRes);
+			GUI.Label(new Rect(0, 200, 550, 65), dictionary.GetWord("M_OptionsSound", profile.language, 2));
+			GUI.Label(new Rect(60, 200 + 80, 500, 65), dictionary.GetWord("M_OptionsMusic", profile.language, 2), "labelLeft");
+			profile.f_musicVolume = GUI.HorizontalSlider(new Rect(40, 200 + 130, 470, 128), profile.f_musicVolume, 0.0f, 1f, "hSlider", "thumbMusic");
+			GUI.Label(new Rect(60, 200 + 260, 500, 65), dictionary.GetWord("M_OptionsSoundFX", profile.language, 2), "labelLeft");
 			// ButtonOK and ButtonCancel read the click volume from this value, so the click plays
 			// at the newly chosen level.
-			profile.f_soundVolume = GUI.HorizontalSlider(new Rect(checked((int)40), checked((int)200 + 310), checked((int)470), checked((int)128)), profile.f_soundVolume, 0.0f, 1f, "hSlider", "thumbSound");
-			if (GUI.Button(new Rect(checked((int)360 - 6), checked((int)200 + 465), checked((int)64), checked((int)64)), string.Empty, "buttonOK"))
+			profile.f_soundVolume = GUI.HorizontalSlider(new Rect(40, 200 + 310, 470, 128), profile.f_soundVolume, 0.0f, 1f, "hSlider", "thumbSound");
+			if (GUI.Button(new Rect(360 - 6, 200 + 465, 64, 64), string.Empty, "buttonOK"))
 			{
 				StartCoroutine(ButtonOK());
 			}
-			if (GUI.Button(new Rect(checked((int)120 + 12), checked((int)200 + 465), checked((int)64), checked((int)64)), string.Empty, "buttonCancel"))
+			if (GUI.Button(new Rect(120 + 12, 200 + 465, 64, 64), string.Empty, "buttonCancel"))
 			{
 				StartCoroutine(ButtonCancel());
 			}
