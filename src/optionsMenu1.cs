@@ -23,7 +23,7 @@ public class optionsMenu1 : MonoBehaviour
 	public Texture t_headerLowRes;
 	public Texture t_headerHiRes;
 	public Texture t_headerIconHiRes;
-	private int f_quality;
+	private int i_quality;
 	
 	public optionsMenu1()
 	{
@@ -34,32 +34,32 @@ public class optionsMenu1 : MonoBehaviour
 	{
 		// Kept so Cancel can put the level back.
 		this.e_qualitySave = QualitySettings.currentLevel;
-		// The level is matched by its enum name; a name outside the six listed leaves f_quality at
+		// The level is matched by its enum name; a name outside the six listed leaves i_quality at
 		// its default of 0, the Fastest position.
-		string str = Enum.GetName(typeof(QualityLevel), QualitySettings.currentLevel);
-		if (str == "Fastest")
+		string s_levelName = Enum.GetName(typeof(QualityLevel), QualitySettings.currentLevel);
+		if (s_levelName == "Fastest")
 		{
-			this.f_quality = 0;
+			this.i_quality = 0;
 		}
-		else if (str == "Fast")
+		else if (s_levelName == "Fast")
 		{
-			this.f_quality = 1;
+			this.i_quality = 1;
 		}
-		else if (str == "Simple")
+		else if (s_levelName == "Simple")
 		{
-			this.f_quality = 2;
+			this.i_quality = 2;
 		}
-		else if (str == "Good")
+		else if (s_levelName == "Good")
 		{
-			this.f_quality = 3;
+			this.i_quality = 3;
 		}
-		else if (str == "Beautiful")
+		else if (s_levelName == "Beautiful")
 		{
-			this.f_quality = 4;
+			this.i_quality = 4;
 		}
-		else if (str == "Fantastic")
+		else if (s_levelName == "Fantastic")
 		{
-			this.f_quality = 5;
+			this.i_quality = 5;
 		}
 		this.f_brightnessSave = profile.f_brightness;
 	}
@@ -81,26 +81,26 @@ public class optionsMenu1 : MonoBehaviour
 	{
 		if (profile.b_hiRes)
 		{
-			GUI.BeginGroup(new Rect(checked((Screen.width / 2) - 275), checked((Screen.height / 2) - 400), checked((int)550), checked((int)800)));
-			GUI.Box(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)570)), string.Empty, "boxGreen");
-			Graphics.DrawTexture(new Rect(checked((int)19), checked((int)16), checked((int)512), checked((int)256)), this.t_headerHiRes);
-			Graphics.DrawTexture(new Rect(checked((int)150 + 1), (int)-20, checked((int)248), checked((int)230)), this.t_headerIconHiRes);
-			GUI.Label(new Rect(checked((int)0), checked((int)200), checked((int)550), checked((int)65)), dictionary.GetWord("M_OptionsVisuals", profile.language, 2));
-			GUI.Label(new Rect(checked((int)60), checked((int)200 + 80), checked((int)500), checked((int)65)), dictionary.GetWord("M_OptionsQuality", profile.language, 2), "labelLeft");
+			GUI.BeginGroup(new Rect(checked((Screen.width / 2) - 275), checked((Screen.height / 2) - 400), 550, 800));
+			GUI.Box(new Rect(0, 200, 550, 570), string.Empty, "boxGreen");
+			Graphics.DrawTexture(new Rect(19, 16, 512, 256), this.t_headerHiRes);
+			Graphics.DrawTexture(new Rect(150 + 1, -20, 248, 230), this.t_headerIconHiRes);
+			GUI.Label(new Rect(0, 200, 550, 65), dictionary.GetWord("M_OptionsVisuals", profile.language, 2));
+			GUI.Label(new Rect(60, 200 + 80, 500, 65), dictionary.GetWord("M_OptionsQuality", profile.language, 2), "labelLeft");
 			// The slider returns a float that the int cast truncates, so a drag to 3.8 stores 3
 			// and the thumb snaps back to 3 on the next frame; only the far right end reaches 5.
-			this.f_quality = checked((int)GUI.HorizontalSlider(new Rect(checked((int)40), checked((int)200 + 130), checked((int)470), checked((int)128)), this.f_quality, 0, 5, "hSlider", "thumbQuality"));
-			GUI.Label(new Rect(checked((int)60), checked((int)200 + 260), checked((int)500), checked((int)65)), dictionary.GetWord("M_OptionsBrightness", profile.language, 2), "labelLeft");
+			this.i_quality = checked((int)GUI.HorizontalSlider(new Rect(40, 200 + 130, 470, 128), this.i_quality, 0, 5, "hSlider", "thumbQuality"));
+			GUI.Label(new Rect(60, 200 + 260, 500, 65), dictionary.GetWord("M_OptionsBrightness", profile.language, 2), "labelLeft");
 			// This writes the shared brightness on every GUI call, so the change shows before OK
 			// and is undone only by Cancel.
-			profile.f_brightness = GUI.HorizontalSlider(new Rect(checked((int)40), checked((int)200 + 310), checked((int)470), checked((int)128)), profile.f_brightness, 0.0f, 1f, "hSlider", "thumbBrightness");
+			profile.f_brightness = GUI.HorizontalSlider(new Rect(40, 200 + 310, 470, 128), profile.f_brightness, 0.0f, 1f, "hSlider", "thumbBrightness");
 			// OK is drawn at x 354 and Cancel at x 132, both 64 pixels square at y 665, near the
 			// bottom of the 570-high box.
-			if (GUI.Button(new Rect(checked((int)360 - 6), checked((int)200 + 465), checked((int)64), checked((int)64)), string.Empty, "buttonOK"))
+			if (GUI.Button(new Rect(360 - 6, 200 + 465, 64, 64), string.Empty, "buttonOK"))
 			{
 				StartCoroutine(ButtonOK());
 			}
-			if (GUI.Button(new Rect(checked((int)120 + 12), checked((int)200 + 465), checked((int)64), checked((int)64)), string.Empty, "buttonCancel"))
+			if (GUI.Button(new Rect(120 + 12, 200 + 465, 64, 64), string.Empty, "buttonCancel"))
 			{
 				StartCoroutine(ButtonCancel());
 			}
@@ -111,30 +111,30 @@ public class optionsMenu1 : MonoBehaviour
 	public IEnumerator ButtonOK()
 	{
 		float f_fadeTime = default(float);
-		// f_quality is already an int, so parseInt yields the same index; a value outside 0 to 5
+		// i_quality is already an int, so parseInt yields the same index; a value outside 0 to 5
 		// falls through every branch and leaves the level unchanged.
-		int num = checked((int)UnityBuiltins.parseInt(this.f_quality));
-		if (num == 0)
+		int i_level = UnityBuiltins.parseInt(this.i_quality);
+		if (i_level == 0)
 		{
 			QualitySettings.currentLevel = QualityLevel.Fastest;
 		}
-		else if (num == 1)
+		else if (i_level == 1)
 		{
 			QualitySettings.currentLevel = QualityLevel.Fast;
 		}
-		else if (num == 2)
+		else if (i_level == 2)
 		{
 			QualitySettings.currentLevel = QualityLevel.Simple;
 		}
-		else if (num == 3)
+		else if (i_level == 3)
 		{
 			QualitySettings.currentLevel = QualityLevel.Good;
 		}
-		else if (num == 4)
+		else if (i_level == 4)
 		{
 			QualitySettings.currentLevel = QualityLevel.Beautiful;
 		}
-		else if (num == 5)
+		else if (i_level == 5)
 		{
 			QualitySettings.currentLevel = QualityLevel.Fantastic;
 		}
