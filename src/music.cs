@@ -34,9 +34,8 @@ public class music : MonoBehaviour
 
     public void Start()
     {
-        music music = this;
         UnityEngine.Object.DontDestroyOnLoad(this);
-        music.Fade();
+        Fade();
     }
 
     public void Update()
@@ -74,29 +73,24 @@ public class music : MonoBehaviour
         // held; otherwise the 40% level is held.
         if (!b_fade)
         {
-            float num3 = audio.volume;
-            float num4 = profile.f_musicVolume;
-            if (num3 != num4 && !b_fadeIn && !b_fadeOut)
+            if (audio.volume != profile.f_musicVolume && !b_fadeIn && !b_fadeOut)
                 audio.volume = profile.f_musicVolume;
         }
         else
         {
-            float num5 = audio.volume;
-            float num6 = profile.f_musicVolume;
-            if (num5 != num6 && !b_fadeIn && !b_fadeOut)
+            if (audio.volume != profile.f_musicVolume && !b_fadeIn && !b_fadeOut)
                 audio.volume = profile.f_musicVolume * 0.4f;
         }
     }
 
     public void Fade()
     {
-        music music = this;
         if (b_fadeEnabled)
         {
             if (b_fade)
-                music.FadeIn();
+                FadeIn();
             else
-                music.FadeOut();
+                FadeOut();
             b_fade = !b_fade;
         }
     }
@@ -115,9 +109,8 @@ public class music : MonoBehaviour
 
     public void Destroy()
     {
-        music music = this;
         b_fadeEnabled = false;
-        music.FadeOut();
+        FadeOut();
         // The five-second delay matches a full fade from the profile volume down to zero.
         UnityEngine.Object.Destroy(gameObject, 5f);
     }

@@ -26,14 +26,13 @@ public class musicCenter : MonoBehaviour
 
     public void Update()
     {
-        musicCenter musicCenter = this;
         if (s_seasonOld != profile.s_season)
         {
             CancelInvoke();
             StopAllCoroutines();
-            if ((bool)go_music)
+            if (go_music)
                 go_music.SendMessage("Destroy");
-            StartCoroutine(musicCenter.PlayMusic(profile.s_season));
+            StartCoroutine(PlayMusic(profile.s_season));
             s_seasonOld = profile.s_season;
         }
     }
@@ -48,7 +47,7 @@ public class musicCenter : MonoBehaviour
         go_music.transform.parent = transform;
         go_music.name = as_name;
         int fadeTime = UnityEngine.Random.Range(45, 121);
-        Invoke("Fade", (float)fadeTime);
+        Invoke("Fade", fadeTime);
     }
 
     public void Fade()
@@ -56,7 +55,7 @@ public class musicCenter : MonoBehaviour
         go_music.SendMessage("Fade");
         int fadeTime = UnityEngine.Random.Range(45, 121);
         CancelInvoke();
-        Invoke("Fade", (float)fadeTime);
+        Invoke("Fade", fadeTime);
     }
 
     public void Main()
