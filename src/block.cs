@@ -253,7 +253,7 @@ public class block : MonoBehaviour
 		if (!(tr_icon.position.z < go_pull.transform.position.z))
 		{
 			f_space = (tr_icon.position.z - tr_start.position.z) / 100f;
-			ie_current = (UnityScript.Lang.Extensions.get_length((Array)i_accele) - 1);
+			ie_current = (UnityScript.Lang.Extensions.get_length(i_accele) - 1);
 			f_topAccele = tr_start.position.z;
 			f_topDecele = tr_start.position.z + f_space * i_accele[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(i_accele, ie_current)];
 			while (b_current && ie_current >= 0)
@@ -284,7 +284,7 @@ public class block : MonoBehaviour
 			ie_current = 0;
 			f_topAccele = tr_icon.position.z;
 			f_topDecele = tr_icon.position.z + f_space * i_accele[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(i_accele, ie_current)];
-			while (b_current && ie_current < UnityScript.Lang.Extensions.get_length((Array)i_accele))
+			while (b_current && ie_current < UnityScript.Lang.Extensions.get_length(i_accele))
 			{
 				if (go_pull.transform.position.z >= f_topAccele)
 				{

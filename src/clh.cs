@@ -23,7 +23,7 @@ public class clh : MonoBehaviour
 
     public void Awake()
     {
-        sc_profile = (profile)(object)go_profile.GetComponent(typeof(profile));
+        sc_profile = (profile)go_profile.GetComponent(typeof(profile));
         profile.horsesProperties[1] = "Horse,Superhorse01,Nyihi,Superhorse01,Stable,0,0,GENE-AD-BC-AC-BC-DG-AC;Blotter00;Feeder00;Bucket00;Lamp00;Sponge00;Groomer00;Heelbrush00;Manecomb00;Maneknife00;Henna00;Shoe26;TrottleTrophy02;CoachDrivingTrophy02;CrossCountryTrophy02,,0,0,2,0.5,100,85,200,200,200,200,200,0,0,100,0,,,Superhorse00Diff04";
         sc_profile.boxIdx = 1;
     }

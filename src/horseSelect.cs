@@ -653,7 +653,7 @@ public class horseSelect : MonoBehaviour {
 						instObj.transform.parent = saddle.transform;
 						instObj.transform.localPosition = new Vector3(0,0,0);
 						instObj.transform.localRotation = Quaternion.identity;
-						this.go_items[(int)i_idx] = instObj;
+						this.go_items[i_idx] = instObj;
 					}
 				}
 			}

@@ -98,9 +98,9 @@ public class loadSaveMenu : MonoBehaviour {
 			for (var i = 0; i <= 4; i++)
 			{
 				i_seconds = PlayerPrefs.GetInt("i_seconds" + i);
-				i_hours = (int)i_seconds/3600;
+				i_hours = i_seconds/3600;
 				i_seconds = i_seconds - i_hours*3600;
-				i_minutes = (int)i_seconds/60;
+				i_minutes = i_seconds/60;
 				
 				s_date = PlayerPrefs.GetString("date" + i);
 				if (s_date == string.Empty)

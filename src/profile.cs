@@ -215,7 +215,7 @@ public class profile : MonoBehaviour
 		horsesProperties = PlayerPrefs.GetString("horsesProperties" + n).Split('|');
 		if (horsesProperties.Length != 13) horsesProperties = EmptyBoxes();
 		s_itemInventory = Rows(PlayerPrefs.GetString("s_itemInventory" + n), '|');
-		s_goodMixtures = (UnityScript.Lang.Array)Rows(PlayerPrefs.GetString("s_goodMixtures" + n), '|');
+		s_goodMixtures = Rows(PlayerPrefs.GetString("s_goodMixtures" + n), '|');
 		s_completedQuests = new List<string>(Rows(PlayerPrefs.GetString("s_completedQuests" + n), '|'));
 		o_currentIcon.Clear();
 		o_currentItem.Clear();
@@ -518,7 +518,7 @@ public class profile : MonoBehaviour
 		h[13] = Clamp(Int(h[13]) + Int(as_training[13]));
 		h[14] = Clamp(Int(h[14]) + Int(as_training[14]));
 		if (i_level < 5 && TrainedPercent(h) >= 100) h[11] = string.Empty + (i_level + 1);
-		return (UnityScript.Lang.Array)h;
+		return h;
 	}
 
 	static int TrainedPercent(string[] h)
