@@ -27,8 +27,7 @@ public class farm : MonoBehaviour
         {
             s_season = profile.s_season;
             if (go_grass == null) go_grass = GameObject.Find("Grass");
-            string str = s_season;
-            if (str == "Spring")
+            if (s_season == "Spring")
             {
                 go_grass.SendMessage("SetFade", 100000);
                 go_grass.SendMessage("SetRun", true);
@@ -36,14 +35,14 @@ public class farm : MonoBehaviour
                 go_grass.SendMessage("SetColorLerp", 0f);
                 go_grass.SendMessage("FadeOut", false);
             }
-            else if (str == "Summer")
+            else if (s_season == "Summer")
             {
             }
-            else if (str == "Fall")
+            else if (s_season == "Fall")
             {
                 go_grass.SendMessage("StartColorLerp", true);
             }
-            else if (str == "Winter")
+            else if (s_season == "Winter")
             {
                 go_grass.SendMessage("FadeOut", true);
             }
@@ -75,7 +74,7 @@ public class farm : MonoBehaviour
             go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_rainbow));
             go_bonus.name = "Rainbow";
             go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
-            go_bonus.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+            go_bonus.transform.localPosition = new Vector3(0, 0, 0);
             go_bonus.transform.localRotation = Quaternion.identity;
         }
         if (as_bonus == "Clover")
@@ -96,7 +95,7 @@ public class farm : MonoBehaviour
             go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_clover));
             go_bonus.name = "Clover";
             go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
-            go_bonus.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+            go_bonus.transform.localPosition = new Vector3(0, 0, 0);
             go_bonus.transform.localRotation = Quaternion.identity;
         }
     }
@@ -109,9 +108,9 @@ public class farm : MonoBehaviour
         go_stone = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Buildings/Stone")));
         go_locator = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BuildingLocator/", strArray[RuntimeServices.NormalizeArrayIndex(strArray, ai_idx)]), "Stone"));
         go_stone.transform.parent = go_locator.transform;
-        go_stone.transform.localPosition = new Vector3(((float) 0), ((float) 0), ((float) 0));
+        go_stone.transform.localPosition = new Vector3(0, 0, 0);
         Quaternion rotation = go_stone.transform.localRotation;
-        rotation.eulerAngles = new Vector3(((float) 0), ((float) UnityEngine.Random.Range(0, 180)), ((float) 0));
+        rotation.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 180), 0);
         go_stone.transform.localRotation = rotation;
     }
 }

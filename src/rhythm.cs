@@ -167,26 +167,26 @@ public class rhythm : MonoBehaviour
 			string text = s_buttons[RuntimeServices.NormalizeArrayIndex(s_buttons, i_button)];
 			if (text == "up")
 			{
-				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_upArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_upArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
 			else if (text == "down")
 			{
-				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_downArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_downArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
 			else if (text == "left")
 			{
-				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_leftArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_leftArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
 			else if (text == "right")
 			{
-				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_rightArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_rightArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
 			go_tmp.SendMessage("SetComboId", ai_comboIdx);
 			o_tmp.Add(go_tmp);
 			i_distance = UnityEngine.Random.Range(i_buttonsMinDistance[RuntimeServices.NormalizeArrayIndex(i_buttonsMinDistance, checked(i_level - 1))], checked(i_buttonsMaxDistance[RuntimeServices.NormalizeArrayIndex(i_buttonsMaxDistance, i_level - 1)] + 1));
 			for (int i = 0; i < i_distance; i = checked(i + 1))
 			{
-				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_nullArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_nullArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 				go_tmp.SendMessage("SetComboId", ai_comboIdx);
 				o_tmp.Add(go_tmp);
 			}
@@ -196,7 +196,7 @@ public class rhythm : MonoBehaviour
 				i_distance = i_comboDistance[RuntimeServices.NormalizeArrayIndex(i_comboDistance, checked(i_level - 1))];
 				for (int i = 0; i < i_distance; i = checked(i + 1))
 				{
-					go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_nullArrow, new Vector3(((float)0), ((float)3), f_distance), Quaternion.identity);
+					go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_nullArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 					go_tmp.SendMessage("SetComboId", ai_comboIdx);
 					o_tmp.Add(go_tmp);
 				}
@@ -217,7 +217,7 @@ public class rhythm : MonoBehaviour
 		{
 			go_tmp2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Training/TrainingEnd" + s_type));
 			go_tmp2.transform.parent = transform;
-			go_tmp2.transform.position = new Vector3(((float)0), ((float)0), f_distance);
+			go_tmp2.transform.position = new Vector3(0, 0, f_distance);
 			go_tmp2.transform.rotation = Quaternion.identity;
 		}
 	}
@@ -474,7 +474,7 @@ public class rhythm : MonoBehaviour
 		{
 			result = UnityBuiltins.parseFloat(array[0]);
 			i_power = array[1].Length;
-			result += UnityBuiltins.parseFloat(array[1]) / Mathf.Pow((float)10, (float)i_power);
+			result += UnityBuiltins.parseFloat(array[1]) / Mathf.Pow(10, i_power);
 		}
 		return result;
 	}
