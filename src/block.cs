@@ -48,72 +48,71 @@ public class block : MonoBehaviour
 
 	public virtual void Update()
 	{
-		block self_ = this;
 		if (b_getKey)
 		{
 			if (Input.GetKey("up"))
 			{
 				if (b_up)
 				{
-					self_.b_keypressed = self_.KeyPressed();
+					b_keypressed = KeyPressed();
 				}
 				else
 				{
 					SendMessageUpwards("BonusCount", "Wrong");
 					SendMessageUpwards("IncSuccessKey", 6);
 				}
-				self_.b_getKey = false;
-				self_.b_up = false;
-				self_.b_comboOK = self_.b_keypressed;
-				self_.b_keypressed = false;
+				b_getKey = false;
+				b_up = false;
+				b_comboOK = b_keypressed;
+				b_keypressed = false;
 			}
 			if (Input.GetKey("down"))
 			{
 				if (b_down)
 				{
-					self_.b_keypressed = self_.KeyPressed();
+					b_keypressed = KeyPressed();
 				}
 				else
 				{
 					SendMessageUpwards("BonusCount", "Wrong");
 					SendMessageUpwards("IncSuccessKey", 6);
 				}
-				self_.b_getKey = false;
-				self_.b_down = false;
-				self_.b_comboOK = self_.b_keypressed;
-				self_.b_keypressed = false;
+				b_getKey = false;
+				b_down = false;
+				b_comboOK = b_keypressed;
+				b_keypressed = false;
 			}
 			if (Input.GetKey("left"))
 			{
 				if (b_left)
 				{
-					self_.b_keypressed = self_.KeyPressed();
+					b_keypressed = KeyPressed();
 				}
 				else
 				{
 					SendMessageUpwards("BonusCount", "Wrong");
 					SendMessageUpwards("IncSuccessKey", 6);
 				}
-				self_.b_getKey = false;
-				self_.b_left = false;
-				self_.b_comboOK = self_.b_keypressed;
-				self_.b_keypressed = false;
+				b_getKey = false;
+				b_left = false;
+				b_comboOK = b_keypressed;
+				b_keypressed = false;
 			}
 			if (Input.GetKey("right"))
 			{
 				if (b_right)
 				{
-					self_.b_keypressed = self_.KeyPressed();
+					b_keypressed = KeyPressed();
 				}
 				else
 				{
 					SendMessageUpwards("BonusCount", "Wrong");
 					SendMessageUpwards("IncSuccessKey", 6);
 				}
-				self_.b_getKey = false;
-				self_.b_right = false;
-				self_.b_comboOK = self_.b_keypressed;
-				self_.b_keypressed = false;
+				b_getKey = false;
+				b_right = false;
+				b_comboOK = b_keypressed;
+				b_keypressed = false;
 			}
 		}
 		if (!b_comboOK && !b_disabled)

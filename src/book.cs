@@ -90,7 +90,6 @@ public class book : MonoBehaviour
 
 	public virtual void Start()
 	{
-		book self_ = this;
 		prof = GameObject.Find("profile");
 		properties = (profile)prof.GetComponent(typeof(profile));
 		go_tutorial = GameObject.Find("Tutorial");
@@ -98,23 +97,23 @@ public class book : MonoBehaviour
 		{
 			case "Granary":
 			{
-				self_.i_buildingLevel = properties.granaryLevel;
+				i_buildingLevel = properties.granaryLevel;
 				break;
 			}
 			case "Blacksmith":
 			{
-				self_.i_buildingLevel = properties.blacksmithLevel;
+				i_buildingLevel = properties.blacksmithLevel;
 				break;
 			}
 		}
-		self_.i_page = 1;
-		self_.LoadPages();
-		self_.s_description = dictionary.GetWord("M_Strength", profile.language, 2) + ":\n";
-		self_.s_description = s_description + (dictionary.GetWord("M_Speed", profile.language, 2) + ":\n");
-		self_.s_description = s_description + (dictionary.GetWord("M_Stamina", profile.language, 2) + ":\n");
-		self_.s_description = s_description + (dictionary.GetWord("M_Dexterity", profile.language, 2) + ":\n");
-		self_.s_description = s_description + (dictionary.GetWord("M_Reflex", profile.language, 2) + ":\n");
-		self_.s_description = s_description + (dictionary.GetWord("M_Intelligence", profile.language, 2) + ":");
+		i_page = 1;
+		LoadPages();
+		s_description = dictionary.GetWord("M_Strength", profile.language, 2) + ":\n";
+		s_description = s_description + (dictionary.GetWord("M_Speed", profile.language, 2) + ":\n");
+		s_description = s_description + (dictionary.GetWord("M_Stamina", profile.language, 2) + ":\n");
+		s_description = s_description + (dictionary.GetWord("M_Dexterity", profile.language, 2) + ":\n");
+		s_description = s_description + (dictionary.GetWord("M_Reflex", profile.language, 2) + ":\n");
+		s_description = s_description + (dictionary.GetWord("M_Intelligence", profile.language, 2) + ":");
 	}
 
 	public virtual void OnGUI()
@@ -129,28 +128,26 @@ public class book : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		book self_ = this;
 		b_gui2 = true;
 		mouseCursor.SetCursor("DefaultCursor_icon");
 		properties.o_currentIcon.Clear();
 		properties.o_currentItem.Clear();
-		self_.StartBook();
+		StartBook();
 	}
 
 	public virtual void WindowFunction(int windowID)
 	{
-		book self_ = this;
 		if (profile.b_hiRes && b_gui)
 		{
 			GUI.BeginGroup(new Rect(Screen.width / 2 - 305, (Screen.height - 128) / 2 - 296, 610, 595));
 			guiGlobal.SetAlpha(f_bookAlpha);
 			if (i_bookFadeDirection == 1)
 			{
-				self_.f_bookAlpha = guiGlobal.Fade(i_bookFadeDirection, 1, f_bookAlpha, 2);
+				f_bookAlpha = guiGlobal.Fade(i_bookFadeDirection, 1, f_bookAlpha, 2);
 			}
 			if (i_bookFadeDirection == -1)
 			{
-				self_.f_bookAlpha = guiGlobal.Fade(i_bookFadeDirection, 0, f_bookAlpha, 2);
+				f_bookAlpha = guiGlobal.Fade(i_bookFadeDirection, 0, f_bookAlpha, 2);
 			}
 			GUI.Box(new Rect(0, 27, 610, 568), string.Empty, "boxGreenNoAlpha");
 			GUI.Label(new Rect(190, 0, 230, 70), s_windowLabel, "labelUpgrade40YellowCenterFrame");
@@ -166,19 +163,19 @@ public class book : MonoBehaviour
 				if (!b_okCancelClicked)
 				{
 					b_okCancelClicked = true;
-					self_.i_bookFadeDirection = -1;
-					self_.StartCoroutine(self_.ShowBook(-1));
+					i_bookFadeDirection = -1;
+					StartCoroutine(ShowBook(-1));
 				}
 			}
 			GUI.enabled = i_page > 1;
 			if (GUI.Button(new Rect(39, 498, 64, 64), string.Empty, "buttonPrev"))
 			{
-				self_.ChangePage(-1);
+				ChangePage(-1);
 			}
 			GUI.enabled = i_page < i_maxPage;
 			if (GUI.Button(new Rect(197, 498, 64, 64), string.Empty, "buttonNext"))
 			{
-				self_.ChangePage(1);
+				ChangePage(1);
 			}
 			GUI.enabled = true;
 			if (!b_buy)
@@ -189,7 +186,7 @@ public class book : MonoBehaviour
 				{
 					if (!b_okCancelClicked)
 					{
-						self_.BuyMixture(s_text);
+						BuyMixture(s_text);
 					}
 				}
 			}
@@ -207,10 +204,9 @@ public class book : MonoBehaviour
 
 	public virtual void StartBook()
 	{
-		book self_ = this;
-		self_.GetPage(i_page);
+		GetPage(i_page);
 		i_bookFadeDirection = 1;
-		self_.StartCoroutine(self_.ShowBook(i_bookFadeDirection));
+		StartCoroutine(ShowBook(i_bookFadeDirection));
 		b_okCancelClicked = false;
 	}
 
@@ -301,26 +297,24 @@ public class book : MonoBehaviour
 
 	public virtual void ChangePage(int ai_direction)
 	{
-		book self_ = this;
-		self_.i_page += ai_direction;
-		self_.GetPage(i_page);
+		i_page += ai_direction;
+		GetPage(i_page);
 	}
 
 	public virtual void GetPage(int ai_page)
 	{
-		book self_ = this;
 		string[] s_tmpS = null;
 		string[] s_tmpProperties = null;
 		s_text = string.Empty;
 		s_text = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(s_pages[ai_page - 1], typeof(string));
-		self_.i_recipePrice = 0;
-		b_buy = self_.GetRecipeStatus(s_text);
+		i_recipePrice = 0;
+		b_buy = GetRecipeStatus(s_text);
 		s_tmpS = s_text.Split(new char[]{ ',' });
 		s_tmpProperties = properties.GetItemProperties(s_tmpS[3]);
 		if (!b_buy)
 		{
-			self_.i_recipePrice = UnityScript.Lang.UnityBuiltins.parseInt(s_tmpProperties[5]) * 3;
-			self_.LoadComponentsIcon("Unknown");
+			i_recipePrice = UnityScript.Lang.UnityBuiltins.parseInt(s_tmpProperties[5]) * 3;
+			LoadComponentsIcon("Unknown");
 			s_descriptionData = "?\n";
 			s_descriptionData = s_descriptionData + "?\n";
 			s_descriptionData = s_descriptionData + "?\n";
@@ -330,7 +324,7 @@ public class book : MonoBehaviour
 		}
 		else
 		{
-			self_.LoadComponentsIcon(s_text);
+			LoadComponentsIcon(s_text);
 			s_descriptionData = s_tmpProperties[15] + "\n";
 			s_descriptionData = s_descriptionData + (s_tmpProperties[16] + "\n");
 			s_descriptionData = s_descriptionData + (s_tmpProperties[17] + "\n");
@@ -371,18 +365,17 @@ public class book : MonoBehaviour
 
 	public virtual void BuyMixture(string as_recipe)
 	{
-		book self_ = this;
 		if (profile.money >= i_recipePrice)
 		{
 			b_buy = true;
 			profile.ModifyMoney(i_recipePrice * -1);
 			properties.AddMixtureNote(as_recipe);
-			self_.GetPage(i_page);
+			GetPage(i_page);
 		}
 		else
 		{
 			b_okCancelClicked = true;
-			self_.StartCoroutine(self_.ShowBook(-1));
+			StartCoroutine(ShowBook(-1));
 			go_tutorial.SendMessage("InitAttention", dictionary.GetWord("M_Attention", profile.language, 2) + ";" + dictionary.GetWord("M_NotEnoughMoney", profile.language, 3));
 			go_tutorial.SendMessage("ResetCaller");
 		}
