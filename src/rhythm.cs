@@ -65,7 +65,7 @@ public class rhythm : MonoBehaviour
 
 	private string s_currentAnim;
 
-	private string s_snimSave;
+	private string s_animSave;
 
 	private UnityScript.Lang.Array o_combo;
 
@@ -119,13 +119,13 @@ public class rhythm : MonoBehaviour
 		if (profile.currentTraining.StartsWith("TrainingC"))
 		{
 			s_currentAnim = s_baseAnimsC[RuntimeServices.NormalizeArrayIndex(s_baseAnimsC, checked(i_level - 1))];
-			s_snimSave = s_currentAnim;
+			s_animSave = s_currentAnim;
 			s_type = "C";
 		}
 		if (profile.currentTraining.StartsWith("TrainingD"))
 		{
 			s_currentAnim = s_baseAnimsD[RuntimeServices.NormalizeArrayIndex(s_baseAnimsD, checked(i_level - 1))];
-			s_snimSave = s_currentAnim;
+			s_animSave = s_currentAnim;
 			s_type = "D";
 		}
 		s_comboAnim = GetComboAnim(s_type);
@@ -139,7 +139,7 @@ public class rhythm : MonoBehaviour
 		Vector3 position = transform.position;
 		position.z = transform.position.z - f_buttonSpeed[RuntimeServices.NormalizeArrayIndex(f_buttonSpeed, checked(i_currentLevel - 1))] * Time.deltaTime;
 		transform.position = position;
-		if (s_snimSave != s_currentAnim)
+		if (s_animSave != s_currentAnim)
 		{
 			SetAnim(s_currentAnim);
 		}
@@ -153,7 +153,7 @@ public class rhythm : MonoBehaviour
 		int i_distance = default(int);
 		int i_button = default(int);
 		int i_lastButton = default(int);
-		GameObject go_tmp2 = null;
+		GameObject go_trainingEnd = null;
 		i_comboCounter = checked(i_comboCounter - 1);
 		i_lastButton = (i_button = -1);
 		go_training.SendMessage("IncComboNumber");
@@ -164,20 +164,20 @@ public class rhythm : MonoBehaviour
 			{
 			}
 			i_lastButton = i_button;
-			string text = s_buttons[RuntimeServices.NormalizeArrayIndex(s_buttons, i_button)];
-			if (text == "up")
+			string s_button = s_buttons[RuntimeServices.NormalizeArrayIndex(s_buttons, i_button)];
+			if (s_button == "up")
 			{
 				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_upArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
-			else if (text == "down")
+			else if (s_button == "down")
 			{
 				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_downArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
-			else if (text == "left")
+			else if (s_button == "left")
 			{
 				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_leftArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
-			else if (text == "right")
+			else if (s_button == "right")
 			{
 				go_tmp = (GameObject)UnityEngine.Object.Instantiate(go_rightArrow, new Vector3(0, 3, f_distance), Quaternion.identity);
 			}
@@ -215,10 +215,10 @@ public class rhythm : MonoBehaviour
 		o_combo = o_tmp;
 		if (i_comboCounter == 0)
 		{
-			go_tmp2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Training/TrainingEnd" + s_type));
-			go_tmp2.transform.parent = transform;
-			go_tmp2.transform.position = new Vector3(0, 0, f_distance);
-			go_tmp2.transform.rotation = Quaternion.identity;
+			go_trainingEnd = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Training/TrainingEnd" + s_type));
+			go_trainingEnd.transform.parent = transform;
+			go_trainingEnd.transform.position = new Vector3(0, 0, f_distance);
+			go_trainingEnd.transform.rotation = Quaternion.identity;
 		}
 	}
 
@@ -240,8 +240,7 @@ public class rhythm : MonoBehaviour
 			s_currentComboId = as_keyResult[1];
 		}
 		go_training.SendMessage("BonusCount", as_keyResult[0]);
-		string text = as_keyResult[0];
-		if (text == "Perfect")
+		if (as_keyResult[0] == "Perfect")
 		{
 			go_training.SendMessage("IncSuccessKey", 3);
 			if (i_comboButtons != 0)
@@ -253,7 +252,7 @@ public class rhythm : MonoBehaviour
 				SetAnim(s_currentAnim);
 			}
 		}
-		else if (text == "Good")
+		else if (as_keyResult[0] == "Good")
 		{
 			go_training.SendMessage("IncSuccessKey", 4);
 			if (i_comboButtons != 0)
@@ -265,7 +264,7 @@ public class rhythm : MonoBehaviour
 				SetAnim(s_currentAnim);
 			}
 		}
-		else if (text == "Late")
+		else if (as_keyResult[0] == "Late")
 		{
 			go_training.SendMessage("IncSuccessKey", 5);
 			IncMissedButton();
@@ -281,7 +280,7 @@ public class rhythm : MonoBehaviour
 			DisableComboButtons();
 			i_comboButtons = i_comboButtonsNumber[RuntimeServices.NormalizeArrayIndex(i_comboButtonsNumber, checked(i_currentLevel - 1))];
 		}
-		else if (text == "Early")
+		else if (as_keyResult[0] == "Early")
 		{
 			go_training.SendMessage("IncSuccessKey", 0);
 			IncMissedButton();
@@ -297,7 +296,7 @@ public class rhythm : MonoBehaviour
 			DisableComboButtons();
 			i_comboButtons = i_comboButtonsNumber[RuntimeServices.NormalizeArrayIndex(i_comboButtonsNumber, checked(i_currentLevel - 1))];
 		}
-		else if (text == "Miss")
+		else if (as_keyResult[0] == "Miss")
 		{
 			IncMissedButton();
 			if (s_type == "C")
@@ -312,7 +311,7 @@ public class rhythm : MonoBehaviour
 			DisableComboButtons();
 			i_comboButtons = i_comboButtonsNumber[RuntimeServices.NormalizeArrayIndex(i_comboButtonsNumber, checked(i_currentLevel - 1))];
 		}
-		else if (text == "Wrong")
+		else if (as_keyResult[0] == "Wrong")
 		{
 			go_training.SendMessage("IncSuccessKey", 6);
 			if (s_type == "C")
@@ -389,94 +388,92 @@ public class rhythm : MonoBehaviour
 
 	public virtual string GetComboAnim(string as_type)
 	{
-		string text = null;
+		string s_anim = null;
 		if (s_type == "C")
 		{
-			int num = i_level;
-			if (num == 1)
+			if (i_level == 1)
 			{
-				text = s_comboAnimsC1[
+				s_anim = s_comboAnimsC1[
 					RuntimeServices.NormalizeArrayIndex(
 						s_comboAnimsC1, 
 						UnityEngine.Random.Range(0, s_comboAnimsC1.Length)
 					)
 				];
 			}
-			else if (num == 2)
+			else if (i_level == 2)
 			{
-				text = s_comboAnimsC2[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC2, UnityEngine.Random.Range(0, s_comboAnimsC2.Length))];
+				s_anim = s_comboAnimsC2[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC2, UnityEngine.Random.Range(0, s_comboAnimsC2.Length))];
 			}
-			else if (num == 3)
+			else if (i_level == 3)
 			{
-				text = s_comboAnimsC3[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC3, UnityEngine.Random.Range(0, s_comboAnimsC3.Length))];
+				s_anim = s_comboAnimsC3[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC3, UnityEngine.Random.Range(0, s_comboAnimsC3.Length))];
 			}
-			else if (num == 4)
+			else if (i_level == 4)
 			{
-				text = s_comboAnimsC4[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC4, UnityEngine.Random.Range(0, s_comboAnimsC4.Length))];
+				s_anim = s_comboAnimsC4[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC4, UnityEngine.Random.Range(0, s_comboAnimsC4.Length))];
 			}
-			else if (num == 5)
+			else if (i_level == 5)
 			{
-				text = s_comboAnimsC5[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC5, UnityEngine.Random.Range(0, s_comboAnimsC5.Length))];
+				s_anim = s_comboAnimsC5[RuntimeServices.NormalizeArrayIndex(s_comboAnimsC5, UnityEngine.Random.Range(0, s_comboAnimsC5.Length))];
 			}
 		}
 		if (s_type == "D")
 		{
-			int num2 = i_level;
-			if (num2 == 1)
+			if (i_level == 1)
 			{
-				text = s_comboAnimsD1[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD1, UnityEngine.Random.Range(0, s_comboAnimsD1.Length))];
+				s_anim = s_comboAnimsD1[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD1, UnityEngine.Random.Range(0, s_comboAnimsD1.Length))];
 			}
-			else if (num2 == 2)
+			else if (i_level == 2)
 			{
-				text = s_comboAnimsD2[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD2, UnityEngine.Random.Range(0, s_comboAnimsD2.Length))];
+				s_anim = s_comboAnimsD2[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD2, UnityEngine.Random.Range(0, s_comboAnimsD2.Length))];
 			}
-			else if (num2 == 3)
+			else if (i_level == 3)
 			{
-				text = s_comboAnimsD3[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD3, UnityEngine.Random.Range(0, s_comboAnimsD3.Length))];
+				s_anim = s_comboAnimsD3[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD3, UnityEngine.Random.Range(0, s_comboAnimsD3.Length))];
 			}
-			else if (num2 == 4)
+			else if (i_level == 4)
 			{
-				text = s_comboAnimsD4[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD4, UnityEngine.Random.Range(0, s_comboAnimsD4.Length))];
+				s_anim = s_comboAnimsD4[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD4, UnityEngine.Random.Range(0, s_comboAnimsD4.Length))];
 			}
-			else if (num2 == 5)
+			else if (i_level == 5)
 			{
-				text = s_comboAnimsD5[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD5, UnityEngine.Random.Range(0, s_comboAnimsD5.Length))];
+				s_anim = s_comboAnimsD5[RuntimeServices.NormalizeArrayIndex(s_comboAnimsD5, UnityEngine.Random.Range(0, s_comboAnimsD5.Length))];
 			}
 		}
-		return text;
+		return s_anim;
 	}
 
 	public virtual void SetAnim(string as_anim)
 	{
-		string[] array = null;
-		s_snimSave = as_anim;
-		array = as_anim.Split(',');
+		string[] s_values = null;
+		s_animSave = as_anim;
+		s_values = as_anim.Split(',');
 
-		properties.g_horse.animation.CrossFade(array[0],	ConvertFloat(array[2]));
-		pull.f_speed = ConvertFloat(array[1]);
+		properties.g_horse.animation.CrossFade(s_values[0],	ConvertFloat(s_values[2]));
+		pull.f_speed = ConvertFloat(s_values[1]);
 	}
 
 	public virtual float ConvertFloat(string as_string)
 	{
-		string[] array = new string[]
+		string[] s_parts = new string[]
 		{
 			string.Empty,
 			string.Empty
 		};
 		int i_power = default(int);
-		float result = default(float);
-		array = as_string.Split('.');
-		if (array.Length == 1)
+		float f_result = default(float);
+		s_parts = as_string.Split('.');
+		if (s_parts.Length == 1)
 		{
-			result = UnityBuiltins.parseFloat(array[0]);
+			f_result = UnityBuiltins.parseFloat(s_parts[0]);
 		}
 		else
 		{
-			result = UnityBuiltins.parseFloat(array[0]);
-			i_power = array[1].Length;
-			result += UnityBuiltins.parseFloat(array[1]) / Mathf.Pow(10, i_power);
+			f_result = UnityBuiltins.parseFloat(s_parts[0]);
+			i_power = s_parts[1].Length;
+			f_result += UnityBuiltins.parseFloat(s_parts[1]) / Mathf.Pow(10, i_power);
 		}
-		return result;
+		return f_result;
 	}
 
 	public virtual void Main()
