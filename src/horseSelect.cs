@@ -544,12 +544,12 @@ public class horseSelect : MonoBehaviour {
 		string s_gymnasiumInfo = string.Empty;
 		string s_levelValue = null;
 		string[] properties_;
-		string mood = "0";
-		string relax = "0";
-		string trust = "0";
-		string time = "0";
-		string points = "0";
-		string age = "0";
+		string s_strength = "0";
+		string s_speed = "0";
+		string s_stamina = "0";
+		string s_reflex = "0";
+		string s_intelligence = "0";
+		string s_dexterity = "0";
 		
 		s_horseInfo = string.Empty;
 		s_gymnasiumInfo = string.Empty;
@@ -559,22 +559,22 @@ public class horseSelect : MonoBehaviour {
 		s_name = dictionary.GetWord(((string[])as_horse_var)[1], profile.language, 2);
 		properties_ = properties.GetHorsePropertiesWithItems((string[])as_horse_var);
 		
-		mood = ((string[])as_horse_var)[15];
+		s_strength = ((string[])as_horse_var)[15];
 			
 		s_horseInfo = s_horseInfo + dictionary.GetWord("M_Strength", profile.language, 2) + ": " + properties_[15] + "/" + ((int.Parse(s_levelValue) * 100)) + "\n";
-		relax = ((string[])as_horse_var)[16];
+		s_speed = ((string[])as_horse_var)[16];
 		s_horseInfo = s_horseInfo + dictionary.GetWord("M_Speed", profile.language, 2) + ": " + properties_[16] + "/" + ((int.Parse(s_levelValue) * 100)) + "\n";
-		trust = ((string[])as_horse_var)[17];
+		s_stamina = ((string[])as_horse_var)[17];
 		s_horseInfo = s_horseInfo + dictionary.GetWord("M_Stamina", profile.language, 2) + ": " + properties_[17] + "/" + ((int.Parse(s_levelValue) * 100)) + "\n";
-		age = ((string[])as_horse_var)[18];
+		s_dexterity = ((string[])as_horse_var)[18];
 		
 		s_gymnasiumInfo = s_gymnasiumInfo + dictionary.GetWord("M_Dexterity", profile.language, 2) + ": " + properties_[18] + "/" + ((int.Parse(s_levelValue) * 100)) + "\n";
-		time = ((string[])as_horse_var)[19];
+		s_reflex = ((string[])as_horse_var)[19];
 		s_gymnasiumInfo = s_gymnasiumInfo + dictionary.GetWord("M_Reflex", profile.language, 2) + ": " + properties_[19] + "/" + ((int.Parse(s_levelValue) * 100)) + "\n";
-		points = ((string[])as_horse_var)[22];
+		s_intelligence = ((string[])as_horse_var)[22];
 		s_gymnasiumInfo = s_gymnasiumInfo + dictionary.GetWord("M_Intelligence", profile.language, 2) + ": " + properties_[22] + "/100\n";
 		
-		return new string[] {s_level, s_name, s_horseInfo, s_gymnasiumInfo, s_levelValue, mood, relax, trust, age, time, points};
+		return new string[] {s_level, s_name, s_horseInfo, s_gymnasiumInfo, s_levelValue, s_strength, s_speed, s_stamina, s_dexterity, s_reflex, s_intelligence};
 	}
 	
 	public GameObject ShowHorse (int ai_horseIdx) {
@@ -618,12 +618,12 @@ public class horseSelect : MonoBehaviour {
 		
 		string item = "";
 		string id = "";
-		object obj;
+		object o_prefab;
 		
 		// destroy all items in horse
-		foreach (object item2 in go_items) {
-			if (item2 != null)
-				Object.Destroy((Object)item2);
+		foreach (object o_item in go_items) {
+			if (o_item != null)
+				Object.Destroy((Object)o_item);
 		}
 		go_items.Clear();
 		
@@ -643,10 +643,10 @@ public class horseSelect : MonoBehaviour {
 				else {
 					item = properties.GetItemProperty(ts_mesh, "prefab");
 	
-					obj = Resources.Load("Items/" + item);
+					o_prefab = Resources.Load("Items/" + item);
 	
-					if (obj != null) {
-						instObj = (GameObject)Instantiate((Object)obj);
+					if (o_prefab != null) {
+						instObj = (GameObject)Instantiate((Object)o_prefab);
 						instObj.name = ts_mesh;
 						
 						// set the instantiated gameobject as saddle child
@@ -664,13 +664,13 @@ public class horseSelect : MonoBehaviour {
 	}
 
 	public void ShowEmptyBoxCollider (int ai_collider) {
-		GameObject como;
+		GameObject go_itemSelect;
 		if (ai_collider == 0) {
 			ShowItems("Blotter00;Feeder00;Lamp00");
-			como = GameObject.Find("ItemSelect");
-			while (como != null) {
-				como.SetActiveRecursively(false);
-				como = GameObject.Find("ItemSelect");
+			go_itemSelect = GameObject.Find("ItemSelect");
+			while (go_itemSelect != null) {
+				go_itemSelect.SetActiveRecursively(false);
+				go_itemSelect = GameObject.Find("ItemSelect");
 			}
 			go_boxCollider.SetActiveRecursively(true);
 		}
@@ -766,15 +766,15 @@ public class horseSelect : MonoBehaviour {
 	public IEnumerator HorseIn() {
 		int i_boxIdx = 0;
 		float distance = 0;
-		string[] myprops = profile.horsesProperties[properties.boxIdx].Split(","[0]);
+		string[] s_horse = profile.horsesProperties[properties.boxIdx].Split(","[0]);
 		
 		if (properties.g_horse != null)
 			properties.g_horse.SendMessage("RunIdles", false);
 		if (go_clock != null)
 			go_clock.SendMessage("Hide", false);
 		
-		if (myprops[6] != "0")
-			StartCoroutine(ShowCounter2(int.Parse(myprops[6])));
+		if (s_horse[6] != "0")
+			StartCoroutine(ShowCounter2(int.Parse(s_horse[6])));
 		
 		go_shopOrStory.SendMessage("Refresh", i_boxIdx);
 		
