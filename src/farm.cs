@@ -52,10 +52,10 @@ public class farm : MonoBehaviour
     public void DrawBonus(string as_bonus)
     {
         GameObject go_locators = null;
-        UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array o_locators = new UnityScript.Lang.Array();
         GameObject go_bonus = null;
-        int num = 0;
-        int index = 0;
+        int i_count = 0;
+        int i_idx = 0;
         if (as_bonus == "Rainbow")
         {
             go_locators = GameObject.Find("Locators");
@@ -66,14 +66,14 @@ public class farm : MonoBehaviour
                 child = enumerator.Current;
                 if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(child, "name"), "rainbow"))
                 {
-                    array.Add(child);
+                    o_locators.Add(child);
                 }
             }
-            num = array.length;
-            index = UnityEngine.Random.Range(0, num);
+            i_count = o_locators.length;
+            i_idx = UnityEngine.Random.Range(0, i_count);
             go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_rainbow));
             go_bonus.name = "Rainbow";
-            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
+            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(o_locators[i_idx], typeof(Transform)));
             go_bonus.transform.localPosition = new Vector3(0, 0, 0);
             go_bonus.transform.localRotation = Quaternion.identity;
         }
@@ -81,20 +81,20 @@ public class farm : MonoBehaviour
         {
             go_locators = GameObject.Find("Locators");
             object child;
-            System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go_locators.transform);
-            while (enumerator2.MoveNext())
+            System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go_locators.transform);
+            while (enumerator.MoveNext())
             {
-                child = enumerator2.Current;
+                child = enumerator.Current;
                 if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(RuntimeServices.GetProperty(child, "gameObject"), "name"), "clover"))
                 {
-                    array.Add(child);
+                    o_locators.Add(child);
                 }
             }
-            num = array.length;
-            index = UnityEngine.Random.Range(0, num);
+            i_count = o_locators.length;
+            i_idx = UnityEngine.Random.Range(0, i_count);
             go_bonus = ((GameObject) UnityEngine.Object.Instantiate(go_clover));
             go_bonus.name = "Clover";
-            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(array[index], typeof(Transform)));
+            go_bonus.transform.parent = ((Transform) RuntimeServices.Coerce(o_locators[i_idx], typeof(Transform)));
             go_bonus.transform.localPosition = new Vector3(0, 0, 0);
             go_bonus.transform.localRotation = Quaternion.identity;
         }
@@ -104,9 +104,9 @@ public class farm : MonoBehaviour
     {
         GameObject go_locator = null;
         GameObject go_stone = null;
-        string[] strArray = new string[] { "stable", "gate", "corral", "granary", "blacksmith" };
+        string[] s_buildings = new string[] { "stable", "gate", "corral", "granary", "blacksmith" };
         go_stone = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Buildings/Stone")));
-        go_locator = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BuildingLocator/", strArray[RuntimeServices.NormalizeArrayIndex(strArray, ai_idx)]), "Stone"));
+        go_locator = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("BuildingLocator/", s_buildings[RuntimeServices.NormalizeArrayIndex(s_buildings, ai_idx)]), "Stone"));
         go_stone.transform.parent = go_locator.transform;
         go_stone.transform.localPosition = new Vector3(0, 0, 0);
         Quaternion rotation = go_stone.transform.localRotation;
