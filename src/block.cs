@@ -40,10 +40,10 @@ public class block : MonoBehaviour
 
 	public virtual void Start()
 	{
-		string text = null;
+		string s_level = null;
 		go_pull = GameObject.Find("NowObject");
-		text = name.Substring(9, 2);
-		i_level = UnityScript.Lang.UnityBuiltins.parseInt(text);
+		s_level = name.Substring(9, 2);
+		i_level = UnityScript.Lang.UnityBuiltins.parseInt(s_level);
 	}
 
 	public virtual void Update()

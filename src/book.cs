@@ -258,7 +258,7 @@ public class book : MonoBehaviour
 
 	public virtual void LoadPages()
 	{
-		string text = null;
+		string s_component = null;
 		int i_tmp = default(int);
 		string[] s_tmpS = null;
 		s_pages.Clear();
@@ -267,13 +267,13 @@ public class book : MonoBehaviour
 			case "Granary":
 			{
 				s_questionLabel = dictionary.GetWord("M_ResearchDrugQuestion", profile.language, 3);
-				text = "Herb";
+				s_component = "Herb";
 				break;
 			}
 			case "Blacksmith":
 			{
 				s_questionLabel = dictionary.GetWord("M_ResearchShoeQuestion", profile.language, 3);
-				text = "Metal";
+				s_component = "Metal";
 				break;
 			}
 		}
@@ -281,7 +281,7 @@ public class book : MonoBehaviour
 		int i_max = properties.s_herbCombination.Length;
 		while (i_number < i_max)
 		{
-			if (properties.s_herbCombination[i_number].StartsWith(text))
+			if (properties.s_herbCombination[i_number].StartsWith(s_component))
 			{
 				s_tmpS = properties.s_herbCombination[i_number].Split(new char[]{ ',' });
 				i_tmp = UnityScript.Lang.UnityBuiltins.parseInt(properties.GetItemProperty(s_tmpS[3], "level"));
@@ -401,8 +401,8 @@ public class book : MonoBehaviour
 
 	public virtual void SwitchBlur(bool ab_switch)
 	{
-		object objectTmp = go_camera.GetComponent("BlurEffect");
-		Boo.Lang.Runtime.RuntimeServices.SetProperty(objectTmp, "enabled", ab_switch);
+		object o_blur = go_camera.GetComponent("BlurEffect");
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(o_blur, "enabled", ab_switch);
 	}
 
 	public virtual void Main()

@@ -30,11 +30,10 @@ public class fogWeather : MonoBehaviour
 		{
 			string weather;
 			int i = 0;
-			string[] array = s_foggyWeathers;
-			int length = array.Length;
+			int length = s_foggyWeathers.Length;
 			while (i < length)
 			{
-				weather = array[i];
+				weather = s_foggyWeathers[i];
 				s_fogWeathers.Add(weather);
 				i++;
 			}

@@ -67,9 +67,9 @@ public class languageMenu : MonoBehaviour
 	
 	public IEnumerator SelectLanguage(string as_language)
 	{
-	    float f = profile.PlayAudioClip("Button",transform.position,profile.f_soundVolume);
+	    float f_delay = profile.PlayAudioClip("Button",transform.position,profile.f_soundVolume);
 		
-		yield return new WaitForSeconds(f);
+		yield return new WaitForSeconds(f_delay);
 		
 		profile.language = as_language;
 		
