@@ -428,7 +428,7 @@ public class horseSelect : MonoBehaviour {
 		int returnValue= 0;
 		int i_while;
 		int i_loopOut = 0;
-		string[] te = null;
+		string[] s_horse = null;
 		
 		b_description = true;
 		
@@ -451,12 +451,12 @@ public class horseSelect : MonoBehaviour {
 				i_while = 12;
 			
 			if (profile.horsesProperties[i_while].Length > 0) {
-				te = profile.horsesProperties[i_while].Split(","[0]);
-				b_ill = te[8] != string.Empty;
+				s_horse = profile.horsesProperties[i_while].Split(","[0]);
+				b_ill = s_horse[8] != string.Empty;
 			
 				if (profile.currentBuilding == "Stable") {
-					if (te[4] == "Stable") {
-						switch (te[0]) {
+					if (s_horse[4] == "Stable") {
+						switch (s_horse[0]) {
 							case "Horse":
 								properties.boxIdx = i_while;
 								properties.g_horse = ShowHorse(properties.boxIdx);
@@ -473,7 +473,7 @@ public class horseSelect : MonoBehaviour {
 									go_coltStone.SetActiveRecursively(true);
 								returnValue = 3;
 								ab_getIdx = false;
-								StartCoroutine(ShowCounter2(int.Parse(te[6])));
+								StartCoroutine(ShowCounter2(int.Parse(s_horse[6])));
 								go_shopOrStory.SendMessage("SetShopIcon", false, SendMessageOptions.DontRequireReceiver);
 								break;
 							case "Empty":
@@ -490,17 +490,17 @@ public class horseSelect : MonoBehaviour {
 					}
 					else {
 						properties.boxIdx = i_while;
-						StartCoroutine(ShowCounter2(int.Parse(te[6])));
+						StartCoroutine(ShowCounter2(int.Parse(s_horse[6])));
 						Destroy(properties.g_horse);
 						properties.g_horse = null;
-						ShowItems(te[7]);
+						ShowItems(s_horse[7]);
 						returnValue = 2;
 						ab_getIdx = false;
 					}
 				}
 				else {
-					if (te[0] != "Colt") {
-						if (te[4] == "Stable") {
+					if (s_horse[0] != "Colt") {
+						if (s_horse[4] == "Stable") {
 							properties.boxIdx = i_while;
 							properties.g_horse = ShowHorse(properties.boxIdx);
 							StartCoroutine(HorseIn());
@@ -510,7 +510,7 @@ public class horseSelect : MonoBehaviour {
 						}
 						else {
 							properties.boxIdx = i_while;
-							StartCoroutine(ShowCounter2(int.Parse(te[6])));
+							StartCoroutine(ShowCounter2(int.Parse(s_horse[6])));
 							Destroy(properties.g_horse);
 							properties.g_horse = null;
 							returnValue = 2;
@@ -600,11 +600,11 @@ public class horseSelect : MonoBehaviour {
 	}
 
 	public void ShowHorseItems () {
-		string[] te = null;
+		string[] s_horse = null;
 		if (profile.horsesProperties[properties.boxIdx] != string.Empty) {
-			te = profile.horsesProperties[properties.boxIdx].Split(","[0]);
-			if (te[0] != "Empty")
-				ShowItems(te[7]);
+			s_horse = profile.horsesProperties[properties.boxIdx].Split(","[0]);
+			if (s_horse[0] != "Empty")
+				ShowItems(s_horse[7]);
 		}
 	}
 

@@ -19,13 +19,13 @@ public class stableItem : MonoBehaviour
 	GameObject go_select;
 	
 	public void Start (){
-		Transform transform_ = null;
+		Transform tr_select = null;
 		prof = GameObject.Find("profile");
 		properties = (profile) prof.GetComponent(typeof(profile));
 		go_shop = GameObject.Find("Shop");
 		sc_shop = (shop) go_shop.GetComponent(typeof(shop));
-		transform_ = transform.parent.parent.Find("ItemSelect");
-		if (transform_ != null) go_select = transform_.gameObject;
+		tr_select = transform.parent.parent.Find("ItemSelect");
+		if (tr_select != null) go_select = tr_select.gameObject;
 	}
 	
 
