@@ -424,7 +424,7 @@ public class horseSelect : MonoBehaviour {
 	}
 
 	public int GetNextHorse (int ai_fromIdx, int ai_direction) {
-		bool ab_getIdx = true;
+		bool b_getIdx = true;
 		int returnValue= 0;
 		int i_while;
 		int i_loopOut = 0;
@@ -443,7 +443,7 @@ public class horseSelect : MonoBehaviour {
 		
 		i_while = ai_fromIdx + ai_direction;
 		
-		while (ab_getIdx) {
+		while (b_getIdx) {
 			if (i_while == 13)
 				i_while = 1;
 			
@@ -462,7 +462,7 @@ public class horseSelect : MonoBehaviour {
 								properties.g_horse = ShowHorse(properties.boxIdx);
 								ShowHorseItems();
 								returnValue = 1;
-								ab_getIdx = false;
+								b_getIdx = false;
 								go_shopOrStory.SendMessage("SetShop", false);
 								break;
 							case "Colt":
@@ -472,7 +472,7 @@ public class horseSelect : MonoBehaviour {
 								if (go_coltStone != null)
 									go_coltStone.SetActiveRecursively(true);
 								returnValue = 3;
-								ab_getIdx = false;
+								b_getIdx = false;
 								StartCoroutine(ShowCounter2(int.Parse(s_horse[6])));
 								go_shopOrStory.SendMessage("SetShopIcon", false, SendMessageOptions.DontRequireReceiver);
 								break;
@@ -481,7 +481,7 @@ public class horseSelect : MonoBehaviour {
 								Destroy(properties.g_horse);
 								properties.g_horse = null;
 								returnValue = 0;
-								ab_getIdx = false;
+								b_getIdx = false;
 								go_shopOrStory.SendMessage("SetShop", false);
 								break;
 							default:
@@ -495,7 +495,7 @@ public class horseSelect : MonoBehaviour {
 						properties.g_horse = null;
 						ShowItems(s_horse[7]);
 						returnValue = 2;
-						ab_getIdx = false;
+						b_getIdx = false;
 					}
 				}
 				else {
@@ -506,7 +506,7 @@ public class horseSelect : MonoBehaviour {
 							StartCoroutine(HorseIn());
 							ShowHorseItems();
 							returnValue = 1;
-							ab_getIdx = false;
+							b_getIdx = false;
 						}
 						else {
 							properties.boxIdx = i_while;
@@ -514,7 +514,7 @@ public class horseSelect : MonoBehaviour {
 							Destroy(properties.g_horse);
 							properties.g_horse = null;
 							returnValue = 2;
-							ab_getIdx = false;
+							b_getIdx = false;
 						}
 					}
 				}
@@ -529,7 +529,7 @@ public class horseSelect : MonoBehaviour {
 					
 			i_loopOut += 1;
 			if (i_loopOut == 13) {
-				ab_getIdx = false;
+				b_getIdx = false;
 				returnValue = 2;
 			}
 		}
