@@ -55,7 +55,7 @@ public virtual void Start()
 	go_shop = GameObject.Find("Shop");
 	go_tutorial = GameObject.Find("Tutorial");
 	go_mixing = GameObject.Find("Mixing");
-	sc_itemCollider = (itemCollider)((Component)this).gameObject.GetComponent(typeof(itemCollider));
+	sc_itemCollider = (itemCollider)gameObject.GetComponent(typeof(itemCollider));
 	s_tutorialText = RuntimeServices.op_Addition(dictionary.GetWord("M_MortarTutorial", profile.language, 2), (object)";");
 	s_tutorialText = RuntimeServices.op_Addition((object)s_tutorialText, dictionary.GetWord("M_MortarTutorial", profile.language, 3));
 	var enumerator = UnityRuntimeServices.GetEnumerator(((Component)this).animation);
@@ -88,13 +88,13 @@ public virtual void OnMouseDown()
 		}
 		else if (properties.o_currentIcon.icon == string.Empty)
 		{
-			go_shop.SendMessage("SetIconPosition", (object)true);
-			go_shop.SendMessage("Refresh", (object)1);
+			go_shop.SendMessage("SetIconPosition", true);
+			go_shop.SendMessage("Refresh", 1);
 			if (profile.b_tutorial && !b_shopActive)
 			{
 				mouseCursor.SetCursor("DefaultCursor_icon");
-				go_tutorial.SendMessage("InitTutorial", (object)s_tutorialText);
-				go_tutorial.SendMessage("RegisterCaller", (object)((Component)this).gameObject);
+				go_tutorial.SendMessage("InitTutorial", s_tutorialText);
+				go_tutorial.SendMessage("RegisterCaller", gameObject);
 			}
 			else if (s_items.Count != 3)
 			{
@@ -103,7 +103,7 @@ public virtual void OnMouseDown()
 		}
 		else
 		{
-			go_shop.SendMessage("SetIconPosition", (object)false);
+			go_shop.SendMessage("SetIconPosition", false);
 		}
 	}
 }
@@ -129,7 +129,7 @@ public virtual void Init()
 
 public virtual void AddComponent(string as_itemName)
 {
-	s_items.Add((object)as_itemName);
+	s_items.Add(as_itemName);
 	if (s_items.Count == 3)
 	{
 		StartCoroutine_Auto(StartHerbMix());
@@ -138,11 +138,11 @@ public virtual void AddComponent(string as_itemName)
 
 public virtual IEnumerator StartHerbMix()
 {
-	bool executeOtherEnabled = true;
+	bool b_noMatch = true;
 	int index = 0;
 	string[] combination = null;
 	ArrayList items = new ArrayList();
-	int e_arrow = 0;
+	int i_itemLevel = 0;
 	b_active = false;
 	foreach (object item in s_items)
 	{
@@ -150,20 +150,20 @@ public virtual IEnumerator StartHerbMix()
 	}
 	b_shopActive = false;
 	go_shop.SendMessage("SetShop", false);
-	while (executeOtherEnabled && index < properties.s_herbCombination.Length)
+	while (b_noMatch && index < properties.s_herbCombination.Length)
 	{
 		combination = properties.s_herbCombination[index].Split(',');
 		if (items.Contains(combination[0]) && items.Contains(combination[1]) && items.Contains(combination[2]))
 		{
-			executeOtherEnabled = false;
+			b_noMatch = false;
 			s_itemName = combination[3];
-			e_arrow = UnityBuiltins.parseInt(properties.GetItemProperty(s_itemName, "level"));
+			i_itemLevel = UnityBuiltins.parseInt(properties.GetItemProperty(s_itemName, "level"));
 		}
 		index = checked(index + 1);
 	}
-	if (!executeOtherEnabled)
+	if (!b_noMatch)
 	{
-		go_mixing.SendMessage("StartArrows", e_arrow);
+		go_mixing.SendMessage("StartArrows", i_itemLevel);
 		animation["Mixing"].wrapMode = WrapMode.PingPong;
 		animation.Play("Mixing");
 		yield break;
@@ -264,13 +264,13 @@ public virtual void SetParticle(bool ab_value)
 
 public virtual void EmptyMortar()
 {
-	int parseInt = default(int);
+	int i_gold = default(int);
 	var enumerator = UnityRuntimeServices.GetEnumerator(s_items);
 	while (enumerator.MoveNext())
 	{
 		object o = enumerator.Current;
-		parseInt = UnityBuiltins.parseInt(properties.GetItemProperty((string)RuntimeServices.Coerce(o, typeof(string)), "gold"));
-		profile.money = checked(profile.money + parseInt);
+		i_gold = UnityBuiltins.parseInt(properties.GetItemProperty((string)RuntimeServices.Coerce(o, typeof(string)), "gold"));
+		profile.money = checked(profile.money + i_gold);
 		properties.AddInventoryHerb((string)RuntimeServices.Coerce(o, typeof(string)));
 		UnityRuntimeServices.Update(enumerator, o);
 	}
@@ -282,13 +282,13 @@ public virtual void ClickWithoutIcon()
 	if (!b_shopActive)
 	{
 		b_shopActive = true;
-		go_shop.SendMessage("SetShop", (object)true);
-		go_shop.SendMessage("Refresh", (object)1);
+		go_shop.SendMessage("SetShop", true);
+		go_shop.SendMessage("Refresh", 1);
 	}
 	else
 	{
 		b_shopActive = false;
-		go_shop.SendMessage("SetShop", (object)false);
+		go_shop.SendMessage("SetShop", false);
 		EmptyMortar();
 	}
 }
@@ -299,11 +299,11 @@ public virtual void BuyItem(bool ab_success)
 	{
 		b_itemReady = false;
 		b_picked = false;
-		((Component)this).gameObject.SendMessage("SetItem", (object)string.Empty, SendMessageOptions.DontRequireReceiver);
+		gameObject.SendMessage("SetItem", string.Empty, SendMessageOptions.DontRequireReceiver);
 		o_item.Clear();
 		b_shopActive = false;
 		go_itemSelect.active = true;
-		go_itemSelect.SendMessage("SetTooltip", (object)string.Empty);
+		go_itemSelect.SendMessage("SetTooltip", string.Empty);
 		go_itemSelect.active = false;
 	}
 }
@@ -319,7 +319,7 @@ public virtual void ItemFocusChanged()
 	else
 	{
 		b_shopActive = false;
-		go_shop.SendMessage("SetShop", (object)false);
+		go_shop.SendMessage("SetShop", false);
 	}
 }
 
@@ -341,7 +341,7 @@ public virtual void AnswerOK()
 	{
 		tutorialText = RuntimeServices.op_Addition(dictionary.GetWord("M_PotionTutorial", profile.language, 2), (object)";");
 		tutorialText = RuntimeServices.op_Addition((object)tutorialText, dictionary.GetWord("M_PotionTutorial", profile.language, 3));
-		go_tutorial.SendMessage("InitTutorial", (object)tutorialText);
+		go_tutorial.SendMessage("InitTutorial", tutorialText);
 		go_tutorial.SendMessage("ResetCaller");
 	}
 }
