@@ -32,10 +32,10 @@ public new static void Window (int i_id, Rect r_rect, GUI.WindowFunction func, G
 	GUI.Window(i_id, r_rect, func, gc_content);
 }
 
-public new static void Window (int i_id, Rect r_rect, GUI.WindowFunction func, string s_text, GUIStyle s_style) {
-	GUIStyle gs_style = new GUIStyle();
-	GUI.Button(r_rect, string.Empty, gs_style);
-	GUI.Window(i_id, r_rect, func, s_text, s_style);
+public new static void Window (int i_id, Rect r_rect, GUI.WindowFunction func, string s_text, GUIStyle gs_style) {
+	GUIStyle _gs_style = new GUIStyle();
+	GUI.Button(r_rect, string.Empty, _gs_style);
+	GUI.Window(i_id, r_rect, func, s_text, gs_style);
 }
 
 /// <summary>

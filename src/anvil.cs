@@ -98,8 +98,8 @@ public class anvil : MonoBehaviour
 		
 		ArrayList la_temp = new ArrayList();
 		
-		foreach (object go_temp in s_items)
-		   la_temp.Add(go_temp);
+		foreach (object s_temp in s_items)
+		   la_temp.Add(s_temp);
 		
 		b_shopActive = false;
 		go_shop.SendMessage("SetShop", false);
@@ -148,12 +148,11 @@ public class anvil : MonoBehaviour
 			
 			// On success the ingredients are consumed. The collider's center is raised to y 10
 			// through reflection, whatever collider type is attached.
-			float ld_temp = 10;
 		        
 			Collider lo_collider = collider;
 			PropertyInfo lo_center = lo_collider.GetType().GetProperty("center");
 			Vector3 lv_center = (Vector3)lo_center.GetValue(lo_collider, null);
-			lv_center.y = ld_temp;
+			lv_center.y = 10;
 			lo_center.SetValue(lo_collider, lv_center, null);
 					
 			go_goodParticle.audio.Play();

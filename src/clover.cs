@@ -18,7 +18,7 @@ public class clover : MonoBehaviour
     public void Start()
     {
         prof = GameObject.Find("profile");
-        properties = (profile)(object)prof.GetComponent(typeof(profile));
+        properties = (profile)prof.GetComponent(typeof(profile));
         go_tutorial = GameObject.Find("Tutorial");
         Invoke("DeleteClover", 4f);
         audio.volume = profile.f_soundVolume;
@@ -26,12 +26,12 @@ public class clover : MonoBehaviour
 
     public void OnMouseDown()
     {
-        string text = null;
+        string s_message = null;
         CancelInvoke();
         profile.b_clover = true;
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(dictionary.GetWord("M_Clover", profile.language, 2), ";"), dictionary.GetWord("M_FoundClover", profile.language, 2));
+        s_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition(dictionary.GetWord("M_Clover", profile.language, 2), ";"), dictionary.GetWord("M_FoundClover", profile.language, 2));
         if (profile.b_tutorial)
-            go_tutorial.SendMessage("InitTutorial", (object)text);
+            go_tutorial.SendMessage("InitTutorial", s_message);
         UnityEngine.Object.Destroy(transform.parent.gameObject);
     }
 

@@ -39,12 +39,12 @@ public class editorsOnly : MonoBehaviour
         if (t_emp != null)
         {
             GUI.depth = -1;
-            GUI.DrawTexture(new Rect(((float) 0), ((float) 0), ((float) 1280), ((float) 800)), t_emp);
+            GUI.DrawTexture(new Rect(0, 0, 1280, 800), t_emp);
         }
         vectorArray = this.IconPositions(f_radius, f_from, f_to, i_piece);
         for (int i = 0; i < vectorArray.Length; i = checked(i + 1))
         {
-            GUI.Box(new Rect(vectorArray[i].x + v_offset.x, vectorArray[i].y + v_offset.y, ((float) 64), ((float) 64)), "E");
+            GUI.Box(new Rect(vectorArray[i].x + v_offset.x, vectorArray[i].y + v_offset.y, 64, 64), "E");
         }
     }
 
@@ -70,8 +70,8 @@ public class editorsOnly : MonoBehaviour
         f_step = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Division", ((object) (af_toAngle - af_fromAngle)), RuntimeServices.InvokeBinaryOperator("op_Subtraction", ai_piece, 1)));
         for (int i = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", (object) i, ai_piece)); i = checked(i + 1))
         {
-            vectorArray[RuntimeServices.NormalizeArrayIndex(vectorArray, i)].x = Mathf.Cos((f_angle * 0.017453292f)) * af_radius;
-            vectorArray[RuntimeServices.NormalizeArrayIndex(vectorArray, i)].y = Mathf.Sin((f_angle * 0.017453292f)) * af_radius;
+            vectorArray[RuntimeServices.NormalizeArrayIndex(vectorArray, i)].x = Mathf.Cos((f_angle * Mathf.Deg2Rad)) * af_radius;
+            vectorArray[RuntimeServices.NormalizeArrayIndex(vectorArray, i)].y = Mathf.Sin((f_angle * Mathf.Deg2Rad)) * af_radius;
             f_angle = f_angle + f_step;
         }
         return vectorArray;

@@ -32,32 +32,31 @@ public class farmFogControl : MonoBehaviour
 
     public void SetWeatherFog(string as_weather, bool ab_value)
     {
-        string str = as_weather;
-        if (str == "Sunny")
+        if (as_weather == "Sunny")
         {
             go_sunny.active = ab_value;
         }
-        else if (str == "Fog")
+        else if (as_weather == "Fog")
         {
             go_fog.active = ab_value;
         }
-        else if (str == "Storm")
+        else if (as_weather == "Storm")
         {
             go_storm.active = ab_value;
         }
-        else if (str == "Rainbow")
+        else if (as_weather == "Rainbow")
         {
             go_rainbow.active = ab_value;
         }
-        else if (str == "Rain")
+        else if (as_weather == "Rain")
         {
             go_rain.active = ab_value;
         }
-        else if (str == "Snow")
+        else if (as_weather == "Snow")
         {
             go_snow.active = ab_value;
         }
-        else if (str == "Blizzard")
+        else if (as_weather == "Blizzard")
         {
             go_blizzard.active = ab_value;
         }

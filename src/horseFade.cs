@@ -23,15 +23,15 @@ public class horseFade : MonoBehaviour {
 			if(b_fadeOut)
 				f_alpha = guiGlobal.Fade(-1, 0, f_alpha, 1);
 			
-			Color color = GUI.color;
-			color.a = f_alpha;
-			GUI.color = color;
+			Color c_color = GUI.color;
+			c_color.a = f_alpha;
+			GUI.color = c_color;
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), t_fade);
 			
-			color = GUI.color;
-			color.a = 1;
-			GUI.color = color;
+			c_color = GUI.color;
+			c_color.a = 1;
+			GUI.color = c_color;
 		}
 	}
 	

@@ -38,19 +38,19 @@ public class numberTable : MonoBehaviour
     /// <summary>
     /// Each child name must carry its number in the segment after the first underscore. For ai_idx
     /// 3, a child named box_3 is activated with all its descendants and box_1 is deactivated. A
-    /// name with no underscore leaves array[1] out of range and throws.
+    /// name with no underscore leaves s_segments[1] out of range and throws.
     /// </summary>
     public void Refresh(int ai_idx)
     {
-        string[] array = null;
+        string[] s_segments = null;
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
         while (enumerator.MoveNext())
         {
             object current = enumerator.Current;
             // The child's name is split on '_' into segments.
-            array = (string[])RuntimeServices.Coerce(UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Split", new object[] { '_' }, typeof(MonoBehaviour)), typeof(string[]));
+            s_segments = (string[])RuntimeServices.Coerce(UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(current, "name"), "Split", new object[] { '_' }, typeof(MonoBehaviour)), typeof(string[]));
             UnityRuntimeServices.Update(enumerator, current);
-            if (UnityBuiltins.parseInt(array[1]) == ai_idx)
+            if (UnityBuiltins.parseInt(s_segments[1]) == ai_idx)
             {
                 UnityRuntimeServices.Invoke(RuntimeServices.GetProperty(current, "gameObject"), "SetActiveRecursively", new object[] { true }, typeof(MonoBehaviour));
                 UnityRuntimeServices.Update(enumerator, current);

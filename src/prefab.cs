@@ -68,9 +68,9 @@ public class prefab : MonoBehaviour {
 
 			b_shownPrefabs = false;
 										
-			foreach (Object obj in go_instantiatedPrefabs){	
+			foreach (Object o_prefab in go_instantiatedPrefabs){	
 				
-				DestroyImmediate(obj);
+				DestroyImmediate(o_prefab);
 			}
 
 			go_instantiatedPrefabs.Clear();
