@@ -22,7 +22,7 @@ public class farmMenu : MonoBehaviour
     bool b_gui = true;
     int i_answerIdx;
     bool b_fade = false;
-    int f_alpha;
+    int i_alpha;
 
 
     public GameObject go_options;
@@ -50,19 +50,18 @@ public class farmMenu : MonoBehaviour
         if (b_gui)
         {
             GUI.skin = skin;
-            GUI2.Window(10, new Rect(((float) 0), ((float) 0), i_width, i_height), new GUI.WindowFunction(WindowFunction), string.Empty, "windowEmpty");
+            GUI2.Window(10, new Rect(0, 0, i_width, i_height), new GUI.WindowFunction(WindowFunction), string.Empty, "windowEmpty");
             GUI.BringWindowToFront(10);
         }
         if (b_fade)
         {
             GUI.depth = -11;
-            f_alpha = ((int) guiGlobal.Fade(1, 1, f_alpha, 1));
-            int num = f_alpha;
-            Color color1 = GUI.color;
-            color1.a = (float) num;
-            GUI.color = color1;
-            GUI.DrawTexture(new Rect(((float) 0), ((float) 0), ((float) Screen.width), ((float) Screen.height)), t_texture);
-            if (!(f_alpha < 1))
+            i_alpha = ((int) guiGlobal.Fade(1, 1, i_alpha, 1));
+            Color c_color = GUI.color;
+            c_color.a = i_alpha;
+            GUI.color = c_color;
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), t_texture);
+            if (!(i_alpha < 1))
             {
                 Application.Quit();
             }
@@ -73,20 +72,20 @@ public class farmMenu : MonoBehaviour
     {
         if (profile.b_hiRes)
         {
-            GUI.BeginGroup(checked(new Rect(((float) ((Screen.width / 2) - 0x113)), ((float) ((Screen.height / 2) - 400)), ((float) 550), ((float) 800))));
-            GUI.Box(new Rect(((float) 0), ((float) 220), ((float) 550), ((float) 0x208)), string.Empty, "boxGreen");
-            Graphics.DrawTexture(new Rect(((float) 0x13), ((float) 0x24), ((float) 0x200), ((float) 0x100)), t_headerHiRes);
-            Graphics.DrawTexture(new Rect(((float) 0x97), ((float) 0), ((float) 0xf8), ((float) 230)), t_headerIconHiRes);
-            GUI.Label(new Rect(((float) 0), ((float) 220), ((float) 550), ((float) 0x41)), dictionary.GetWord("M_Title01", profile.language, 2));
+            GUI.BeginGroup(checked(new Rect(((Screen.width / 2) - 275), ((Screen.height / 2) - 400), 550, 800)));
+            GUI.Box(new Rect(0, 220, 550, 520), string.Empty, "boxGreen");
+            Graphics.DrawTexture(new Rect(19, 36, 512, 256), t_headerHiRes);
+            Graphics.DrawTexture(new Rect(151, 0, 248, 230), t_headerIconHiRes);
+            GUI.Label(new Rect(0, 220, 550, 65), dictionary.GetWord("M_Title01", profile.language, 2));
             if (profile.b_demo)
             {
                 GUI.enabled = false;
             }
-            if (GUI.Button(new Rect(((float) 40), ((float) 0x131), ((float) 470), ((float) 70)), dictionary.GetWord("M_SaveGame", profile.language, 2), "buttonEmpty"))
+            if (GUI.Button(new Rect(40, 305, 470, 70), dictionary.GetWord("M_SaveGame", profile.language, 2), "buttonEmpty"))
             {
                 StartCoroutine(SaveGameMenu());
             }
-            if (GUI.Button(new Rect(((float) 40), ((float) 0x181), ((float) 470), ((float) 70)), dictionary.GetWord("M_LoadGame", profile.language, 2), "buttonEmpty"))
+            if (GUI.Button(new Rect(40, 385, 470, 70), dictionary.GetWord("M_LoadGame", profile.language, 2), "buttonEmpty"))
             {
                 StartCoroutine(LoadGameMenu());
             }
@@ -94,15 +93,15 @@ public class farmMenu : MonoBehaviour
             {
                 GUI.enabled = true;
             }
-            if (GUI.Button(new Rect(((float) 40), ((float) 0x1d1), ((float) 470), ((float) 70)), dictionary.GetWord("M_Options", profile.language, 2), "buttonEmpty"))
+            if (GUI.Button(new Rect(40, 465, 470, 70), dictionary.GetWord("M_Options", profile.language, 2), "buttonEmpty"))
             {
                 StartCoroutine(OptionsMenu());
             }
-            if (GUI.Button(new Rect(((float) 40), ((float) 0x221), ((float) 470), ((float) 70)), dictionary.GetWord("M_QuitMenu", profile.language, 2), "buttonEmpty"))
+            if (GUI.Button(new Rect(40, 545, 470, 70), dictionary.GetWord("M_QuitMenu", profile.language, 2), "buttonEmpty"))
             {
                 StartCoroutine(QuitMenu2());
             }
-            if (GUI.Button(new Rect(((float) 40), ((float) 0x271), ((float) 470), ((float) 70)), dictionary.GetWord("M_QuitGame", profile.language, 2), "buttonEmpty"))
+            if (GUI.Button(new Rect(40, 625, 470, 70), dictionary.GetWord("M_QuitGame", profile.language, 2), "buttonEmpty"))
             {
                 StartCoroutine(QuitGameMenu());
             }
@@ -175,7 +174,7 @@ public class farmMenu : MonoBehaviour
             {
                 properties.SaveGame(properties.i_currentSaveIdx);
             }
-            f_alpha = ((int) f_startAlpha);
+            i_alpha = ((int) f_startAlpha);
             b_fade = true;
         }
     }
