@@ -24,7 +24,7 @@ public class horse : MonoBehaviour
 	private bool b_shopActive = false;
 	private float f_crossFadeTime;
 	private AnimationState headPose1;
-	private Transform t_neck;
+	private Transform tr_neck;
 	private bool b_idleSick = false;
 	//**API+
 	private GameObject go_careingParticle;
@@ -55,7 +55,7 @@ public class horse : MonoBehaviour
 		
 		f_crossFadeTime = 0.01f;
 		
-		t_neck = GameObject.Find("Neck").transform;
+		tr_neck = GameObject.Find("Neck").transform;
 		
 		animation.wrapMode = WrapMode.Loop;
 		
@@ -68,7 +68,7 @@ public class horse : MonoBehaviour
     		if (as_item.name.StartsWith("HeadPose"))
     		{
     			as_item.layer = 100;
-    			as_item.AddMixingTransform(t_neck);
+    			as_item.AddMixingTransform(tr_neck);
     		}
     	}
 		
@@ -199,8 +199,8 @@ public class horse : MonoBehaviour
 			
 			//**API+
 			go_careingParticle = (GameObject) Instantiate(Resources.Load("ParticleFX/HorseCareingFX"));
-			foreach(Transform go_item in go_careingParticle.transform) go_careingParticle.transform.parent = transform;
-			foreach(Transform go_item in go_careingParticle.transform) go_careingParticle = (GameObject)go_item.gameObject;
+			foreach(Transform tr_item in go_careingParticle.transform) go_careingParticle.transform.parent = transform;
+			foreach(Transform tr_item in go_careingParticle.transform) go_careingParticle = tr_item.gameObject;
 			go_careingParticle.particleEmitter.emit = false;
 			
 			go_camera = GameObject.Find("Main Camera");
@@ -326,21 +326,21 @@ public class horse : MonoBehaviour
 					break;
 				}
 				//напяливаем текстуру гривы
-				foreach (Transform go_item in go_mesh.transform)
+				foreach (Transform tr_item in go_mesh.transform)
 				{			
-					if(go_item.name == "SuperHorse_Mane")
+					if(tr_item.name == "SuperHorse_Mane")
 					{
-						go_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
+						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
 					}
-					else if(go_item.name == "SuperHorse_Tail")
+					else if(tr_item.name == "SuperHorse_Tail")
 					{
-						go_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
+						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
 					}
-					else if (!go_item.name.StartsWith (name0)) Destroy(go_item.gameObject);
+					else if (!tr_item.name.StartsWith (name0)) Destroy(tr_item.gameObject);
 				}
 				gameObject.BroadcastMessage("InitPrefab", prefab, SendMessageOptions.DontRequireReceiver);
 			}
-			if (s_gender == "Colt") go_mesh.renderer.material.mainTexture = (Texture)Resources.Load("Horses/" + (string)s_horseProperties[26]);
+			if (s_gender == "Colt") go_mesh.renderer.material.mainTexture = (Texture)Resources.Load("Horses/" + s_horseProperties[26]);
 		}
     }
     
@@ -444,12 +444,12 @@ public class horse : MonoBehaviour
 		if (as_collider.ToString().EndsWith(properties.o_currentIcon.s_collider))
 		{
 			GameObject go_shop = GameObject.Find("Shop");
-			shop script = (shop)go_shop.GetComponent(typeof(shop));
-			shop2 script2 = (shop2)go_shop.GetComponent(typeof(shop2));
+			shop sc_shop = (shop)go_shop.GetComponent(typeof(shop));
+			shop2 sc_shop2 = (shop2)go_shop.GetComponent(typeof(shop2));
 			var b_paid = false;
 			
-			if (script != null) b_paid = script.BuyItem(properties.o_currentIcon);
-			if (script2 != null) b_paid = script2.BuyItem(properties.o_currentIcon);
+			if (sc_shop != null) b_paid = sc_shop.BuyItem(properties.o_currentIcon);
+			if (sc_shop2 != null) b_paid = sc_shop2.BuyItem(properties.o_currentIcon);
 			//**API+
 			if (properties.go_item != null) properties.go_item.SendMessage("BuyItem", b_paid, SendMessageOptions.DontRequireReceiver);
 			//**API-
@@ -500,8 +500,8 @@ public class horse : MonoBehaviour
 					} 
 	
 				profile.b_ready = false;
-				var i_relax = int.Parse((string)s_horseProp[13]) + properties.o_currentItem.relaxRegeneration;
-				var i_mood2 = int.Parse((string)s_horseProp[14]) + properties.o_currentItem.moodRegeneration;
+				var i_relax = int.Parse(s_horseProp[13]) + properties.o_currentItem.relaxRegeneration;
+				var i_mood2 = int.Parse(s_horseProp[14]) + properties.o_currentItem.moodRegeneration;
 				f_multiplier = f_multiplier*2;
 				s_horseProp[13] = (i_relax + f_multiplier*100000 > 10000000) ? "10000000" : string.Empty + (int)(i_relax + f_multiplier*100000);
 				s_horseProp[14] = (i_mood2 + f_multiplier*100000 > 10000000) ? "10000000" : string.Empty + (int)(i_mood2 + f_multiplier*100000);
@@ -752,7 +752,7 @@ public class horse : MonoBehaviour
   public void HealingEnd()
   {
   	b_healing = false;
-  	foreach(Transform go_item in go_healingParticle.transform) go_item.particleEmitter.emit = false;
+  	foreach(Transform tr_item in go_healingParticle.transform) tr_item.particleEmitter.emit = false;
 	Destroy(go_healingParticle, 3);
   }
   
