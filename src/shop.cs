@@ -74,16 +74,14 @@ public class shop : MonoBehaviour {
     public GUISkin skin;
         
     public void OnGUI() {
-        GameObject lamp = null;
-        string mess = null;
         if (this.b_gui) {
             Rect rct = default(Rect);
             GUI.skin = this.skin;
             GUI.depth = 2;
             if (this.b_showIcon) {
-                this.b_shop = GUI.Toggle(new Rect((int)((Screen.width / 2) - 64), 0, 128, 128), this.b_shop, string.Empty, "toggleShop");
-                GUI.Label(new Rect((int)((Screen.width / 2) - 98), 2, 200, 128), this.s_shop, "labelYellow40Center");
-                GUI.Label(new Rect((int)((Screen.width / 2) - 100), 0, 200, 128), this.s_shop, "labelRed40Center");
+                this.b_shop = GUI.Toggle(new Rect(((Screen.width / 2) - 64), 0, 128, 128), this.b_shop, string.Empty, "toggleShop");
+                GUI.Label(new Rect(((Screen.width / 2) - 98), 2, 200, 128), this.s_shop, "labelYellow40Center");
+                GUI.Label(new Rect(((Screen.width / 2) - 100), 0, 200, 128), this.s_shop, "labelRed40Center");
             }
             if ((this.b_shop && GUI.changed)) {
                 profile.PlayAudioClip("Money_1", this.transform.position, profile.f_soundVolume);
@@ -97,12 +95,10 @@ public class shop : MonoBehaviour {
                     mouseCursor.SetCursor("DefaultCursor_icon");
                     this.properties.o_currentItem.Clear();
                     this.properties.o_currentIcon.Clear();
-                    this.v_iconOffset = new Vector2(((int)((Screen.width / 4))), ((int)((Screen.height / 3))));
-                    string[] horses = profile.horsesProperties;
-                    if (!horses[this.properties.boxIdx].StartsWith("Empty")) {
+                    this.v_iconOffset = new Vector2((Screen.width / 4), (Screen.height / 3));
+                    if (!profile.horsesProperties[this.properties.boxIdx].StartsWith("Empty")) {
                         this.ItemRefresh("Lamp");
-                        lamp = GameObject.Find("Lamp");
-                        lamp.BroadcastMessage("SetFocus");
+                        GameObject.Find("Lamp").BroadcastMessage("SetFocus");
                     }
                     if ((this.properties.g_horse != null)) {
                         this.properties.g_horse.SendMessage("SetCareingAnim", 0);
@@ -133,65 +129,64 @@ public class shop : MonoBehaviour {
                 }
             }
             if ((!this.b_shop && profile.b_tutorial)) {
-                if ((new Rect((int)((Screen.width / 2) - 64), 0, 128, 128).Contains(Event.current.mousePosition) && !this.b_tooltip)) {
+                if ((new Rect(((Screen.width / 2) - 64), 0, 128, 128).Contains(Event.current.mousePosition) && !this.b_tooltip)) {
                     mouseCursor.SetTooltip(true, this.s_tooltip);
                     this.b_tooltip = true;
                 }
-                if ((!new Rect((int)((Screen.width / 2) - 64), 0, 128, 128).Contains(Event.current.mousePosition) && this.b_tooltip)) {
+                if ((!new Rect(((Screen.width / 2) - 64), 0, 128, 128).Contains(Event.current.mousePosition) && this.b_tooltip)) {
                     mouseCursor.SetTooltip(false, string.Empty);
                     this.b_tooltip = false;
                 }
             }
             if (this.b_shop) {
-                string itemType = this.s_itemType;
-                if ((itemType == "Anvil")) {
+                if ((this.s_itemType == "Anvil")) {
                     this.v_iconPosition = this.IconPositions(210, 135, 405, 9);
                     this.i_maxIcon = 9;
                     this.b_mixing = true;
                 }
-                else if ((itemType == "Mortar")) {
+                else if ((this.s_itemType == "Mortar")) {
                     this.v_iconPosition = this.IconPositions(240, 155, 385, 9);
                     this.i_maxIcon = 9;
                     this.b_mixing = true;
                 }
-                else if ((itemType == "Feeder")) {
+                else if ((this.s_itemType == "Feeder")) {
                     this.v_iconPosition = this.IconPositions(130, 270, 450, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Blotter")) {
+                else if ((this.s_itemType == "Blotter")) {
                     this.v_iconPosition = this.IconPositions(130, 270, 450, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Groomer")) {
+                else if ((this.s_itemType == "Groomer")) {
                     this.v_iconPosition = this.IconPositions(150, 290, 430, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Heelbrush")) {
+                else if ((this.s_itemType == "Heelbrush")) {
                     this.v_iconPosition = this.IconPositions(150, 290, 430, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Sponge")) {
+                else if ((this.s_itemType == "Sponge")) {
                     this.v_iconPosition = this.IconPositions(150, 290, 430, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Lamp")) {
+                else if ((this.s_itemType == "Lamp")) {
                     this.v_iconPosition = this.IconPositions(130, 270, 450, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Bucket")) {
+                else if ((this.s_itemType == "Bucket")) {
                     this.v_iconPosition = this.IconPositions(220, 220, 320, 5);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
-                else if ((itemType == "Colt")) {
+                else if ((this.s_itemType == "Colt")) {
                     this.v_iconPosition = this.IconPositions(350, 230, 310, 5);
-                    this.v_iconOffset = new Vector2(((int)((Screen.width / 2))), Screen.height);
+                    this.v_iconOffset = new Vector2((Screen.width / 2), Screen.height);
                     this.i_maxIcon = 3;
                     this.b_mixing = false;
                 }
@@ -236,14 +231,13 @@ public class shop : MonoBehaviour {
                                     }
                                 }
                                 else {
-                                    mess = ((string)(dictionary.GetWord("M_Attention", profile.language, 2) + ";") + dictionary.GetWord("M_NotEnoughMoney", profile.language, 3));
-                                    this.go_tutorial.SendMessage("InitAttention", mess);
+                                    this.go_tutorial.SendMessage("InitAttention", ((dictionary.GetWord("M_Attention", profile.language, 2) + ";") + dictionary.GetWord("M_NotEnoughMoney", profile.language, 3)));
                                 }
                             }
                             if (((profile.currentBuilding == "Stable") && rct.Contains(Event.current.mousePosition))) {
                                 this.GetItemDescription(((Item)this.o_shownItems[(i + this.i_iconIdx)]));
                                 if ((((string)RuntimeServices.GetProperty(this.o_shownItems[(i + this.i_iconIdx)], "type")) == "Colt")) {
-                                    guiGlobal.InfoWindowHorse2(new Rect((int)((Screen.width / 2) - 183), 150, 366, 230), this.s_description, ((Texture)RuntimeServices.GetProperty(this.o_shownItems[(i + this.i_iconIdx)], "t_texture")));
+                                    guiGlobal.InfoWindowHorse2(new Rect(((Screen.width / 2) - 183), 150, 366, 230), this.s_description, ((Texture)RuntimeServices.GetProperty(this.o_shownItems[(i + this.i_iconIdx)], "t_texture")));
                                 }
                                 else {
                                     guiGlobal.InfoWindow3(new Rect((Screen.width * 0.53f), (Screen.height * 0.17f), 366, 200), this.s_description);
@@ -286,14 +280,14 @@ public class shop : MonoBehaviour {
     public void GetItemDescription(Item ao_item) {
         if ((ao_item.type == "Colt")) {
             this.s_description[0] = dictionary.GetWord("M_Info", profile.language, 2);
-            this.s_description[1] = (string)(dictionary.GetWord("M_Level", profile.language, 2) + (": " + ao_item.level));
-            this.s_description[2] = (string)(dictionary.GetWord("M_Price", profile.language, 2) + (": " + ao_item.gold));
+            this.s_description[1] = (dictionary.GetWord("M_Level", profile.language, 2) + (": " + ao_item.level));
+            this.s_description[2] = (dictionary.GetWord("M_Price", profile.language, 2) + (": " + ao_item.gold));
             this.s_description[3] = (dictionary.GetWord(ao_item.superHorseType, profile.language, 3) + "\n");
         }
         else {
             this.s_description[0] = dictionary.GetWord("M_Info", profile.language, 2);
-            this.s_description[1] = (string)(dictionary.GetWord("M_Level", profile.language, 2) + (": " + ao_item.level));
-            this.s_description[2] = (string)(dictionary.GetWord("M_Price", profile.language, 2) + (": " + ao_item.gold));
+            this.s_description[1] = (dictionary.GetWord("M_Level", profile.language, 2) + (": " + ao_item.level));
+            this.s_description[2] = (dictionary.GetWord("M_Price", profile.language, 2) + (": " + ao_item.gold));
             this.s_description[3] = (dictionary.GetWord("M_Strength", profile.language, 2) + (": " + ao_item.strength) + "\n");
             this.s_description[3] = (this.s_description[3] + (dictionary.GetWord("M_Speed", profile.language, 2) + (": " + ao_item.speed) + "\n"));
             this.s_description[3] = (this.s_description[3] + (dictionary.GetWord("M_Stamina", profile.language, 2) + (": " + ao_item.stamina) + "\n"));
@@ -386,8 +380,8 @@ public class shop : MonoBehaviour {
             if ((values[4] == profile.currentBuilding)) {
                 item = new Item();
                 item.SetProperties(inventory[n]);
-                item.t_texture = ((Texture)Resources.Load((string)("Icons/" + item.icon + "_off")));
-                item.t_textureGlow = ((Texture)Resources.Load((string)("Icons/" + item.icon + "_on")));
+                item.t_texture = ((Texture)Resources.Load(("Icons/" + item.icon + "_off")));
+                item.t_textureGlow = ((Texture)Resources.Load(("Icons/" + item.icon + "_on")));
                 item.b_active = (profile.money >= item.gold);
                 colliderProperty = values[7].Split(";"[0]);
                 item.s_collider = colliderProperty[0];
@@ -398,17 +392,16 @@ public class shop : MonoBehaviour {
     
     public void ShowIcons(int ai_type) {
         System.Collections.ArrayList al = new System.Collections.ArrayList();
-        string itemType = this.s_itemType;
-        if ((itemType == "Anvil")) {
+        if ((this.s_itemType == "Anvil")) {
             al.Add("Metal");
         }
-        else if ((itemType == "Mortar")) {
+        else if ((this.s_itemType == "Mortar")) {
             al.Add("Herb");
         }
-        else if ((itemType == "Drug")) {
+        else if ((this.s_itemType == "Drug")) {
             al.Add("Drug");
         }
-        else if ((itemType == "FeederGranary")) {
+        else if ((this.s_itemType == "FeederGranary")) {
             al.Add("Hay");
         }
         else {
@@ -461,8 +454,7 @@ public class shop : MonoBehaviour {
                 this.sc_horseSelect.GetActualHorse();
                 this.o_shownItems.RemoveAt(this.i_itemIdx);
                 this.SetShop(false);
-                UnityEngine.Object sound = Resources.Load("Sound/FXGUI/Good_1");
-                AudioSource.PlayClipAtPoint(((AudioClip)sound), this.transform.position);
+                AudioSource.PlayClipAtPoint(((AudioClip)Resources.Load("Sound/FXGUI/Good_1")), this.transform.position);
             }
             if (((this.properties.i_boxNumber > this.properties.horseNumber) && (profile.currentBuilding == "Stable"))) {
                 this.MakeEmptyBox(true);
@@ -504,8 +496,7 @@ public class shop : MonoBehaviour {
             this.go_manufacturer.SendMessage("AddComponent", ao_item.typeName);
             mouseCursor.SetCursor("DefaultCursor_icon");
             this.properties.o_currentIcon.Clear();
-            UnityEngine.Object sound = Resources.Load("Sound/FXGUI/Good_1");
-            AudioSource.PlayClipAtPoint(((AudioClip)sound), this.transform.position);
+            AudioSource.PlayClipAtPoint(((AudioClip)Resources.Load("Sound/FXGUI/Good_1")), this.transform.position);
             this.SetIconActiveFlag();
             isAdded = true;
         }
@@ -533,9 +524,8 @@ public class shop : MonoBehaviour {
             ao_horse.mood = (Random.Range(70, 91) * 100000);
             ao_horse.tempData = string.Empty;
             ao_horse.icon = string.Empty;
-            ao_horse.material = (string)("Superhorse00Diff0" + Random.Range(1, 6));
-            string[] horses = profile.horsesProperties;
-            horses[this.properties.boxIdx] = ao_horse.GetProperties();
+            ao_horse.material = ("Superhorse00Diff0" + Random.Range(1, 6));
+            profile.horsesProperties[this.properties.boxIdx] = ao_horse.GetProperties();
             this.properties.horseNumber = (this.properties.horseNumber + 1);
             isAdded = true;
             this.go_horseSelect.SendMessage("ShowEmptyBoxCollider", this.properties.boxIdx);
@@ -559,7 +549,6 @@ public class shop : MonoBehaviour {
     }
     
     public void Init() {
-        string str = null;
         this.s_itemType = string.Empty;
         if ((this.properties.g_horse != null)) {
             this.properties.g_horse.SendMessage("SetShop", this.b_shop);
@@ -579,8 +568,7 @@ public class shop : MonoBehaviour {
             if ((profile.currentBuilding == "Granary")) {
                 this.ItemRefresh("Mortar");
                 if ((this.o_shownItems.length < 3)) {
-                    str = (string)(dictionary.GetWord("M_Attention", profile.language, 2) + ";") + dictionary.GetWord("M_NotEnoughIngredients", profile.language, 3);
-                    this.go_tutorial.SendMessage("InitAttention", str);
+                    this.go_tutorial.SendMessage("InitAttention", (dictionary.GetWord("M_Attention", profile.language, 2) + ";") + dictionary.GetWord("M_NotEnoughIngredients", profile.language, 3));
                     this.SetShop(false);
                     if ((this.go_manufacturer != null)) {
                         this.go_manufacturer.SendMessage("ShopOff", SendMessageOptions.DontRequireReceiver);
@@ -606,8 +594,8 @@ public class shop : MonoBehaviour {
         angle = af_fromAngle;
         angleSum = ((af_toAngle - af_fromAngle) / (piece - 1));
         for (int i = 0; (i < piece); i = (i + 1)) {
-            vec[i].x = (Mathf.Cos((angle * 0.017453292F)) * af_radius);
-            vec[i].y = (Mathf.Sin((angle * 0.017453292F)) * af_radius);
+            vec[i].x = (Mathf.Cos((angle * Mathf.Deg2Rad)) * af_radius);
+            vec[i].y = (Mathf.Sin((angle * Mathf.Deg2Rad)) * af_radius);
             angle = (angle + angleSum);
         }
         return vec;
