@@ -73,9 +73,8 @@ public class shop2  : MonoBehaviour
 	public void OnGUI()
 	{
 	
-		GameObject 	go;
 		Rect		rect;
-		Texture		s;
+		Texture		t_icon;
 		string		s_text 							= null;
 
 
@@ -115,8 +114,7 @@ public class shop2  : MonoBehaviour
 				if(!profile.horsesProperties[properties.boxIdx].StartsWith("Empty"))
 				{
 				ItemRefresh("Lamp");
-				go 				= GameObject.Find("Lamp");
-				go.BroadcastMessage("SetFocus");
+				GameObject.Find("Lamp").BroadcastMessage("SetFocus");
 				}
 	
 				if(properties.g_horse != null)
@@ -212,16 +210,16 @@ public class shop2  : MonoBehaviour
 						}
 
 						if(rect.Contains(Event.current.mousePosition))
-							s						= ((Item)o_shownItems[(i + i_iconIdx)]).t_textureGlow;
+							t_icon					= ((Item)o_shownItems[(i + i_iconIdx)]).t_textureGlow;
 						else
-							s						= ((Item)o_shownItems[(i + i_iconIdx)]).t_texture;
+							t_icon					= ((Item)o_shownItems[(i + i_iconIdx)]).t_texture;
 
-						if(s == null)
-							s 						= ((Item)o_shownItems[(i + i_iconIdx)]).t_texture;
+						if(t_icon == null)
+							t_icon 					= ((Item)o_shownItems[(i + i_iconIdx)]).t_texture;
 						
 						GUI.enabled 				= ((Item)o_shownItems[i]).b_enabled; 
 						
-						if(GUI.Button(rect, s, "buttonEmpty"))
+						if(GUI.Button(rect, t_icon, "buttonEmpty"))
 						{
 							if(((Item)o_shownItems[i]).b_active)
 							{
@@ -338,7 +336,7 @@ public class shop2  : MonoBehaviour
 
 	public void MakeEmptyBox(bool ab_make)
 	{
-		int							noh;
+		int							i_freeBox;
 		int							idx;
 
 		idx								= 0;
@@ -351,15 +349,15 @@ public class shop2  : MonoBehaviour
 					profile.horsesProperties[i] 	= string.Empty;
 			}
 
-			noh									= (properties.i_boxNumber - properties.horseNumber);
+			i_freeBox							= (properties.i_boxNumber - properties.horseNumber);
 			
-			while(noh > 0 && idx <= 12)
+			while(i_freeBox > 0 && idx <= 12)
 			{
 				idx								+= 1;
 				if(profile.horsesProperties[idx] == string.Empty) 
 				{
 					profile.horsesProperties[idx]	= "Empty,,,,Stable,,,,,,,,,,,,,,,,,,,";
-					noh								-= 1;
+					i_freeBox						-= 1;
 				}
 			}
 		}
@@ -379,7 +377,7 @@ public class shop2  : MonoBehaviour
 	
 	public void LoadIcons()
 	{
-		string[]					s							= null;
+		string[]					s_values					= null;
 		Item						o_item						= null;
 		string[]					s_propertyItem				= null;	
 		
@@ -390,10 +388,10 @@ public class shop2  : MonoBehaviour
 		for(int i = 0; i < properties.s_itemInventory.Length; i++)
 		{
 			
-			s						= properties.s_itemInventory[i].Split(","[0]);
+			s_values				= properties.s_itemInventory[i].Split(","[0]);
 			
 			
-			if(s[4] == profile.currentBuilding)
+			if(s_values[4] == profile.currentBuilding)
 			{
 				o_item									= new Item();
 
@@ -404,7 +402,7 @@ public class shop2  : MonoBehaviour
 				o_item.b_active							= (profile.money >= o_item.gold);
 				
 
-				s_propertyItem							= s[7].Split(";"[0]);
+				s_propertyItem							= s_values[7].Split(";"[0]);
 			
 				o_item.s_collider						= s_propertyItem[0];
 				
@@ -415,7 +413,7 @@ public class shop2  : MonoBehaviour
 
 	public void ShowIcons(int ai_type)
 	{
-		ArrayList					t_itemType					= new ArrayList();
+		ArrayList					o_itemTypes					= new ArrayList();
 		bool						b_repeated					= false;
 		int							i_piece;
 		Item						o_item						= null;
@@ -423,9 +421,9 @@ public class shop2  : MonoBehaviour
 
 		switch(s_itemType)
 		{
-			case "Anvil":		t_itemType.Add("Metal");
+			case "Anvil":		o_itemTypes.Add("Metal");
 								break;
-			case "Mortar":		t_itemType.Add("Herb");
+			case "Mortar":		o_itemTypes.Add("Herb");
 								break;
 		}
 	
@@ -434,7 +432,7 @@ public class shop2  : MonoBehaviour
 		foreach(Item o_item_t in o_items)
 		{
 		
-			if(t_itemType.Contains(o_item_t.typeName.Substring(0, o_item_t.typeName.Length - 2)))
+			if(o_itemTypes.Contains(o_item_t.typeName.Substring(0, o_item_t.typeName.Length - 2)))
 			{
 				b_repeated				= false;
 			
@@ -468,8 +466,7 @@ public class shop2  : MonoBehaviour
 	{
 
 		bool						b_itemAdded					= false;
-		int							i_piec						= 0;
-		object 						o_clip;
+		int							i_piece						= 0;
 		
 		
 		if(ao_item.counter == 0 && !ao_item.typeName.StartsWith("Herb") 
@@ -524,8 +521,8 @@ public class shop2  : MonoBehaviour
 			//We have to remove the icon if it's the last one.			
 			if(((Item)o_shownItems[i_itemIdx]).i_piece > 1)
 			{
-				i_piec					= ((Item)o_shownItems[i_itemIdx]).i_piece;
-				((Item)o_shownItems[i_itemIdx]).i_piece 	= --i_piec;
+				i_piece					= ((Item)o_shownItems[i_itemIdx]).i_piece;
+				((Item)o_shownItems[i_itemIdx]).i_piece 	= --i_piece;
 				((Item)o_shownItems[i_itemIdx]).b_enabled 	= false;
 			}
 			else
@@ -534,8 +531,7 @@ public class shop2  : MonoBehaviour
 			go_manufacturer.SendMessage("AddComponent", ao_item.typeName);
 			mouseCursor.SetCursor("DefaultCursor_icon");
 			properties.o_currentIcon.Clear();
-			o_clip					= Resources.Load(@"Sound/FXGUI/Good_1");
-			AudioSource.PlayClipAtPoint((AudioClip)o_clip, transform.position); 
+			AudioSource.PlayClipAtPoint((AudioClip)Resources.Load(@"Sound/FXGUI/Good_1"), transform.position); 
 			SetIconActiveFlag();
 			b_itemAdded				= true;
 			
@@ -639,9 +635,9 @@ public class shop2  : MonoBehaviour
 
 					if(o_shownItems.length < 3)
 					{
-						string 	s 	= dictionary.GetWord("M_Attention", profile.language, 2) + ";";
-						s	= s + dictionary.GetWord("M_NotEnoughIngredients", profile.language, 3);
-						go_tutorial.SendMessage("InitAttention", s);
+						string 	s_text 	= dictionary.GetWord("M_Attention", profile.language, 2) + ";";
+						s_text	= s_text + dictionary.GetWord("M_NotEnoughIngredients", profile.language, 3);
+						go_tutorial.SendMessage("InitAttention", s_text);
 						SetShop(false);
 					
 						if(go_manufacturer != null)
@@ -671,20 +667,20 @@ public class shop2  : MonoBehaviour
 		                             float	af_toAngle,	object ai_piece)
 	{
 		
-		float af_startAngle;
-		float af_stepAngle;
+		float f_angle;
+		float f_step;
 		Vector2[] v						= null;
 		
 		v								= (Vector2[])Boo.Lang.Builtins.array(typeof(Vector2), (int)ai_piece);
 		
-		af_startAngle					= af_fromAngle;
-		af_stepAngle					= (float)((af_toAngle - af_fromAngle) / ((int)ai_piece - 1));
+		f_angle							= af_fromAngle;
+		f_step							= ((af_toAngle - af_fromAngle) / ((int)ai_piece - 1));
 		
 		for(int i = 0; i < (int)ai_piece; i++)
 		{
-			v[i].x							= Mathf.Cos(af_startAngle * Mathf.Deg2Rad) * af_radius;
-			v[i].y							= Mathf.Sin(af_startAngle * Mathf.Deg2Rad) * af_radius;
-			af_startAngle					+= af_stepAngle;
+			v[i].x							= Mathf.Cos(f_angle * Mathf.Deg2Rad) * af_radius;
+			v[i].y							= Mathf.Sin(f_angle * Mathf.Deg2Rad) * af_radius;
+			f_angle							+= f_step;
 		}
 		
 		return v;
