@@ -543,30 +543,30 @@ public class shop2  : MonoBehaviour
 	public bool BuyHorse(Item ao_horse)
 	{
 		bool						b_boughtHorse				= false;
-		int							n							= 0;
-		string						f							= string.Empty;
-		string						s							= string.Empty;
+		int							i_number					= 0;
+		string						s_number					= string.Empty;
+		string						s_name						= string.Empty;
 		
 		
 		if(ao_horse.gold <= profile.money)
 		{
-			n						= Random.Range(0, 30);
+			i_number				= Random.Range(0, 30);
 			
-			f						= "0" + n;
-			f						= f.Substring(f.Length - 2, 2);
+			s_number				= "0" + i_number;
+			s_number				= s_number.Substring(s_number.Length - 2, 2);
 			
-			s						= dictionary.GetWord("HorseName" + f, profile.language, 2);
+			s_name					= dictionary.GetWord("HorseName" + s_number, profile.language, 2);
 			
-			while(properties.GetSameHorseName(s))
+			while(properties.GetSameHorseName(s_name))
 			{
-				n					= Random.Range(0, 30);
+				i_number			= Random.Range(0, 30);
 				
-				f					= "0" + n;
-				f					= f.Substring(f.Length - 2, 2);
+				s_number			= "0" + i_number;
+				s_number			= s_number.Substring(s_number.Length - 2, 2);
 				
-				s					= dictionary.GetWord("HorseName" + f, profile.language, 2);
+				s_name				= dictionary.GetWord("HorseName" + s_number, profile.language, 2);
 			}
-			ao_horse.typeName		= s;
+			ao_horse.typeName		= s_name;
 			
 			//Horse to bring equipped
 			ao_horse.items          = ao_horse.tempData + ";Blotter00;Feeder00;Bucket00;" +
