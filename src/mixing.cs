@@ -103,10 +103,10 @@ public class mixing : MonoBehaviour
 		f_speed = f_arrowSpeed[ai_combinationLevel-1];
 		int i = 1;
 		GameObject go_arrow = null;
-		GameObject go_Arrow = null;
-		GameObject go_GetRady = (GameObject) Instantiate(pf_buttonResult,new Vector3(0,0,0),Quaternion.identity);
-		go_GetRady.SendMessage("SetRect",new Rect((Screen.width - 512) / 2,(Screen.height - 256) / 2,512,256));
-		go_GetRady.SendMessage("SetText",s_getready);
+		GameObject go_arrowPrefab = null;
+		GameObject go_getReady = (GameObject) Instantiate(pf_buttonResult,new Vector3(0,0,0),Quaternion.identity);
+		go_getReady.SendMessage("SetRect",new Rect((Screen.width - 512) / 2,(Screen.height - 256) / 2,512,256));
+		go_getReady.SendMessage("SetText",s_getready);
 		yield return new WaitForSeconds(2);
 		
 		while(i <= i_arrowNumber[ai_combinationLevel-1])
@@ -115,17 +115,16 @@ public class mixing : MonoBehaviour
 				i_rnd = Random.Range(1,5);
 			
 			i_lastRnd = i_rnd;
-			int i_type = i_rnd;
-			if(i_type == 1)
-				go_Arrow = go_leftArrow;
-			else if(i_type == 2)
-				go_Arrow = go_rightArrow;
-			else if(i_type == 3)
-				go_Arrow = go_upArrow;
-			else if(i_type == 4)
-				go_Arrow = go_downArrow;
+			if(i_rnd == 1)
+				go_arrowPrefab = go_leftArrow;
+			else if(i_rnd == 2)
+				go_arrowPrefab = go_rightArrow;
+			else if(i_rnd == 3)
+				go_arrowPrefab = go_upArrow;
+			else if(i_rnd == 4)
+				go_arrowPrefab = go_downArrow;
 			
-			go_arrow = (GameObject) Instantiate(go_Arrow);
+			go_arrow = (GameObject) Instantiate(go_arrowPrefab);
 			go_arrow.transform.parent = transform;
 			go_arrow.transform.position = go_arrowStartLocator.transform.position;
 			go_arrow.transform.rotation = go_arrowStartLocator.transform.rotation;

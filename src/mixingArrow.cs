@@ -55,22 +55,22 @@ public class mixingArrow : MonoBehaviour
             {
                 b_keyPressed = true;
 				f_pressPosition = go_activatorStart.transform.position.y - transform.position.y;
-				int a = 0;
-				while(f_pressPosition > f_percents[a])
-					a++;
-				if(a == 0){
+				int i_idx = 0;
+				while(f_pressPosition > f_percents[i_idx])
+					i_idx++;
+				if(i_idx == 0){
 					transform.parent.SendMessage("Result","Early");
 					ShowParticle(false);
-				}else if(a == 1){
+				}else if(i_idx == 1){
 					transform.parent.SendMessage("Result","Good");
 					ShowParticle(true);
-				}else if(a == 2){
+				}else if(i_idx == 2){
 					transform.parent.SendMessage("Result","Perfect");
 					ShowParticle(true);
-				}else if(a == 3){
+				}else if(i_idx == 3){
 					transform.parent.SendMessage("Result","Good");
 					ShowParticle(true);
-				}else if(a == 4){
+				}else if(i_idx == 4){
 					transform.parent.SendMessage("Result","Late");
 					ShowParticle(false);
 				}
