@@ -63,7 +63,7 @@ public class showInfo : MonoBehaviour
 	
 
 	public void OnGUI (){
-		int l;
+		int i_width;
 		if (b_gui)
 		{
 			GUI.skin = skin;
@@ -81,20 +81,20 @@ public class showInfo : MonoBehaviour
 				{
 					// Width is measured with the gold word included so the box fits the combined
 					// label. A width of zero draws nothing.
-					l = (int) GUI.skin.GetStyle("labelUpgrade30Yellow").CalcSize( new GUIContent(s_gold + " " + s_infoText) ).x;
-					if (l > 0)
+					i_width = (int) GUI.skin.GetStyle("labelUpgrade30Yellow").CalcSize( new GUIContent(s_gold + " " + s_infoText) ).x;
+					if (i_width > 0)
 					{
-						GUI.Box (new Rect(690 - l - 40, 15, l + 40, 60), string.Empty, "frameBox");
-						GUI.Label (new Rect(690 - l - 20, 28, l, 80), s_infoText + " " + s_gold, "labelUpgrade30Yellow");
+						GUI.Box (new Rect(690 - i_width - 40, 15, i_width + 40, 60), string.Empty, "frameBox");
+						GUI.Label (new Rect(690 - i_width - 20, 28, i_width, 80), s_infoText + " " + s_gold, "labelUpgrade30Yellow");
 					}
 				}
 				else
 				{
-					l = (int) GUI.skin.GetStyle("labelUpgrade30Yellow").CalcSize( new GUIContent(s_infoText) ).x;
-					if (l > 0)
+					i_width = (int) GUI.skin.GetStyle("labelUpgrade30Yellow").CalcSize( new GUIContent(s_infoText) ).x;
+					if (i_width > 0)
 					{
-						GUI.Box (new Rect(690 - l - 40, 15, l + 40, 60), string.Empty, "frameBox");
-						GUI.Label (new Rect(690 - l - 20, 28, l, 80), s_infoText, "labelUpgrade30Yellow");
+						GUI.Box (new Rect(690 - i_width - 40, 15, i_width + 40, 60), string.Empty, "frameBox");
+						GUI.Label (new Rect(690 - i_width - 20, 28, i_width, 80), s_infoText, "labelUpgrade30Yellow");
 					}
 				}
 				
@@ -177,9 +177,9 @@ public class showInfo : MonoBehaviour
 					{
 						s_sound = string.Empty;
 						s_funNames = s_temp[2];
-						for (int temp_3 = 3; temp_3 < s_temp.Length; temp_3++)
+						for (int i_idx = 3; i_idx < s_temp.Length; i_idx++)
 						{
-							s_funNames += ", " + s_temp[temp_3];
+							s_funNames += ", " + s_temp[i_idx];
 						}
 						GameObject.Find("profile").SendMessage("ShowCompletedQuestGift", s_funNames);
 						s_temp[2] = string.Empty;
