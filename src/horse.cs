@@ -293,36 +293,36 @@ public class horse : MonoBehaviour
 			go_mesh = GameObject.Find ("HorseMesh");
 			if (s_gender == "Horse")
 			{
-				var name0 = string.Empty;
-				var name1 = string.Empty;
-				var prefab = string.Empty;
+				var s_meshName = string.Empty;
+				var s_furMaterial = string.Empty;
+				var s_prefabID = string.Empty;
 
 				switch (s_horse)
 				{
 					case "Superhorse01":
-					name0 = "SuperHorse_Unicornis";
-					name1 = "SH05_Unicornis_Fur_mat";
-					prefab = "F";
+					s_meshName = "SuperHorse_Unicornis";
+					s_furMaterial = "SH05_Unicornis_Fur_mat";
+					s_prefabID = "F";
 					break;
 					case "Superhorse02":
-					name0 = "SuperHorse_Pegazus";
-					name1 = "SH04_Pegazus_Fur_mat";
-					prefab = "E";
+					s_meshName = "SuperHorse_Pegazus";
+					s_furMaterial = "SH04_Pegazus_Fur_mat";
+					s_prefabID = "E";
 					break;
 					case "Superhorse03":
-					name0 = "SuperHorse_IceSteed";
-					name1 = "SH03_Ice_Fur_mat";
-					prefab = "D";
+					s_meshName = "SuperHorse_IceSteed";
+					s_furMaterial = "SH03_Ice_Fur_mat";
+					s_prefabID = "D";
 					break;
 					case "Superhorse04":
-					name0 = "SuperHorse_FireSteed";
-					name1 = "SH02_Fire_Fur_mat";
-					prefab = "C";
+					s_meshName = "SuperHorse_FireSteed";
+					s_furMaterial = "SH02_Fire_Fur_mat";
+					s_prefabID = "C";
 					break;
 					case "Superhorse05":
-					name0 = "SuperHorse_DemonSteed";
-					name1 = "SH01_Demon_Fur_mat";
-					prefab = "B";
+					s_meshName = "SuperHorse_DemonSteed";
+					s_furMaterial = "SH01_Demon_Fur_mat";
+					s_prefabID = "B";
 					break;
 				}
 				//напяливаем текстуру гривы
@@ -330,15 +330,15 @@ public class horse : MonoBehaviour
 				{			
 					if(tr_item.name == "SuperHorse_Mane")
 					{
-						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
+						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+s_furMaterial);
 					}
 					else if(tr_item.name == "SuperHorse_Tail")
 					{
-						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+name1);
+						tr_item.renderer.material = (Material)Resources.Load ("Horses/"+s_furMaterial);
 					}
-					else if (!tr_item.name.StartsWith (name0)) Destroy(tr_item.gameObject);
+					else if (!tr_item.name.StartsWith (s_meshName)) Destroy(tr_item.gameObject);
 				}
-				gameObject.BroadcastMessage("InitPrefab", prefab, SendMessageOptions.DontRequireReceiver);
+				gameObject.BroadcastMessage("InitPrefab", s_prefabID, SendMessageOptions.DontRequireReceiver);
 			}
 			if (s_gender == "Colt") go_mesh.renderer.material.mainTexture = (Texture)Resources.Load("Horses/" + s_horseProperties[26]);
 		}
