@@ -391,21 +391,21 @@ public class shop : MonoBehaviour {
     }
     
     public void ShowIcons(int ai_type) {
-        System.Collections.ArrayList al = new System.Collections.ArrayList();
+        System.Collections.ArrayList o_itemTypes = new System.Collections.ArrayList();
         if ((this.s_itemType == "Anvil")) {
-            al.Add("Metal");
+            o_itemTypes.Add("Metal");
         }
         else if ((this.s_itemType == "Mortar")) {
-            al.Add("Herb");
+            o_itemTypes.Add("Herb");
         }
         else if ((this.s_itemType == "Drug")) {
-            al.Add("Drug");
+            o_itemTypes.Add("Drug");
         }
         else if ((this.s_itemType == "FeederGranary")) {
-            al.Add("Hay");
+            o_itemTypes.Add("Hay");
         }
         else {
-            al.Add(this.s_itemType);
+            o_itemTypes.Add(this.s_itemType);
         }
         this.o_shownItems.Clear();
         if ((ai_type == 0)) {
@@ -426,7 +426,7 @@ public class shop : MonoBehaviour {
             foreach (Item item in this.o_items) {
                 if ((!(item.type == "Colt") 
                             && (!profile.horsesProperties[this.properties.boxIdx].Contains(item.typeName) 
-                            && al.Contains(item.typeName.Substring(0, (item.typeName.Length - 2)))))) {
+                            && o_itemTypes.Contains(item.typeName.Substring(0, (item.typeName.Length - 2)))))) {
                     this.o_shownItems.Add(item);
                 }
             }
@@ -435,7 +435,7 @@ public class shop : MonoBehaviour {
             foreach (Item item in this.o_items) {
                 if ((!(item.type == "Colt") 
                             && (!profile.horsesProperties[this.properties.boxIdx].Contains(item.typeName) 
-                            && al.Contains(item.typeName.Substring(0, (item.typeName.Length - 2)))))) {
+                            && o_itemTypes.Contains(item.typeName.Substring(0, (item.typeName.Length - 2)))))) {
                     this.o_shownItems.Add(item);
                 }
             }
