@@ -67,7 +67,7 @@ public class stethoscope : MonoBehaviour
 					s_text = dictionary.GetWord("M_IllHorseAnalyzed1", profile.language, 3) + " " + s_goldPart;
 					s_text += " " + dictionary.GetWord("M_IllHorseAnalyzed2", profile.language, 3);
 					s_text += "\n" + dictionary.GetWord("M_IllHorseAnalyzed3", profile.language, 3);
-					s_text = dictionary.GetWord("M_" + (string) s_horseProperties[8], profile.language, 3) + "\n" + s_text; // names the illness
+					s_text = dictionary.GetWord("M_" + s_horseProperties[8], profile.language, 3) + "\n" + s_text; // names the illness
 					go_tutorial.SendMessage("InitYesNo", s_text);
 					go_tutorial.SendMessage("RegisterCaller", gameObject);
 				}
