@@ -75,12 +75,12 @@ public void OnGUI (){
 			hash = new Hashtable();
 			// Only fields that aren't empty go into the table, so blank inputs are left out of the
 			// request entirely.
-			if (string.Compare(s_link, string.Empty) != 0.0) hash["link"] = s_link;
-			if (string.Compare(s_name, string.Empty) != 0.0) hash["name"] = s_name;
-			if (string.Compare(s_caption, string.Empty) != 0.0) hash["caption"] = s_caption;
-			if (string.Compare(s_description, string.Empty) != 0.0) hash["description"] = s_description;
-			if (string.Compare(s_picture, string.Empty) != 0.0) hash["picture"] = s_picture;
-			if (string.Compare(s_message, string.Empty) != 0.0) hash["message"] = s_message;
+			if (string.Compare(s_link, string.Empty) != 0) hash["link"] = s_link;
+			if (string.Compare(s_name, string.Empty) != 0) hash["name"] = s_name;
+			if (string.Compare(s_caption, string.Empty) != 0) hash["caption"] = s_caption;
+			if (string.Compare(s_description, string.Empty) != 0) hash["description"] = s_description;
+			if (string.Compare(s_picture, string.Empty) != 0) hash["picture"] = s_picture;
+			if (string.Compare(s_message, string.Empty) != 0) hash["message"] = s_message;
 			hash["callback"] = new System.Action<string>(PostCallback);
 			SendMessage("PostToFacebook", hash);
 		}
@@ -104,9 +104,9 @@ public void PostMessage (Hashtable ah_data){
 
 	Hashtable hash;
 	hash = new Hashtable();
-	if (string.Compare(s_link, string.Empty) != 0.0) hash["link"] = s_link;
-	if (string.Compare(s_name, string.Empty) != 0.0) hash["name"] = s_name;
-	if (string.Compare(s_picture, string.Empty) != 0.0) hash["picture"] = s_picture;
+	if (string.Compare(s_link, string.Empty) != 0) hash["link"] = s_link;
+	if (string.Compare(s_name, string.Empty) != 0) hash["name"] = s_name;
+	if (string.Compare(s_picture, string.Empty) != 0) hash["picture"] = s_picture;
 	// Caption, description and message are copied from ah_data where it holds them, while link,
 	// name and picture come from this component's own fields.
 	if (ah_data["caption"] != null) hash["caption"] = ah_data["caption"];

@@ -104,34 +104,34 @@ public class charSheet : MonoBehaviour
 
     public string GetProperties()
     {
-        string text = null;
-        text = type;
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), superHorseType);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), typeName);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), prefab);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), place);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), gold);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), counter);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), items);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), illness);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), illnessCounter);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), illnessCounterModifier);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), level);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), relaxRegeneration);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), relax);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), mood);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), strength);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), speed);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), stamina);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), dexterity);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), reflex);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), constitution);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), temperamentum);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), intelligence);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), moodRegeneration);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), tempData);
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), icon);
-        return RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), material);
+        string s_properties = null;
+        s_properties = type;
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), superHorseType);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), typeName);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), prefab);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), place);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), gold);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), counter);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), items);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), illness);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), illnessCounter);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), illnessCounterModifier);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), level);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), relaxRegeneration);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), relax);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), mood);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), strength);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), speed);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), stamina);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), dexterity);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), reflex);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), constitution);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), temperamentum);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), intelligence);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), moodRegeneration);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), tempData);
+        s_properties = RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), icon);
+        return RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_properties, ","), material);
     }
 
     public void Main()
