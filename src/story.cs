@@ -206,16 +206,22 @@ public partial class story : MonoBehaviour
             {
                 if(int.Parse(s_horseProperties[11]) == i_level)
                 {
-				    a_content.Push(s_horseProperties[2]);
-				    a_content.Push(s_horseProperties[6]);
-				    a_content.Push(dictionary.GetWord(s_horseProperties[2], profile.language, 2));
-				    a_content.Push(dictionary.GetWord(s_horseProperties[2], profile.language, 3));
-				    a_content.Push(s_horseProperties[13]);
-				    a_content.Push(s_horseProperties[11]);
+				    PushStory(a_content, s_horseProperties);
                 }
             }
         }
         return (string[])a_content.ToBuiltin(typeof(string));
+    }
+
+    // Adds one derby, quest or training row to a story list as its six entries.
+    void PushStory(Array a_content, string[] as_row)
+    {
+        a_content.Push(as_row[2]);
+        a_content.Push(as_row[6]);
+        a_content.Push(dictionary.GetWord(as_row[2], profile.language, 2));
+        a_content.Push(dictionary.GetWord(as_row[2], profile.language, 3));
+        a_content.Push(as_row[13]);
+        a_content.Push(as_row[11]);
     }
 
     public void LoadTraining(string as_trainingType)
@@ -239,12 +245,7 @@ public partial class story : MonoBehaviour
             {
                 if(int.Parse(s_horseProperties[11]) == i_trainingLevel)
                 {
-				    a_content.Push(s_horseProperties[2]);
-				    a_content.Push(s_horseProperties[6]);
-				    a_content.Push(dictionary.GetWord(s_horseProperties[2], profile.language, 2));
-				    a_content.Push(dictionary.GetWord(s_horseProperties[2], profile.language, 3));
-				    a_content.Push(s_horseProperties[13]);
-				    a_content.Push(s_horseProperties[11]);
+				    PushStory(a_content, s_horseProperties);
                 }
             }
         }

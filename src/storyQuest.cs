@@ -4,7 +4,7 @@ using Array = UnityScript.Lang.Array;
 public partial class story
 {
     // The quests open to the current horse: those of its level, and a superhorse's own quest,
-    // in the six-entry layout of LoadDerby.
+    // in the six entries of PushStory.
     public string[] LoadQuest()
     {
         string[] s_horseProperties = profile.horsesProperties[properties.boxIdx].Split(',');
@@ -15,14 +15,7 @@ public partial class story
         {
             string[] s_quest = profile.itemProperties[i].Split(',');
             if (s_quest[0] == "Quest" && s_quest[11] == s_level && (s_quest[1] == string.Empty || s_quest[1] == s_superHorseType))
-            {
-                a_content.Push(s_quest[2]);
-                a_content.Push(s_quest[6]);
-                a_content.Push(dictionary.GetWord(s_quest[2], profile.language, 2));
-                a_content.Push(dictionary.GetWord(s_quest[2], profile.language, 3));
-                a_content.Push(s_quest[13]);
-                a_content.Push(s_quest[11]);
-            }
+                PushStory(a_content, s_quest);
         }
         return (string[])a_content.ToBuiltin(typeof(string));
     }
